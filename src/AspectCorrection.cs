@@ -1,0 +1,30 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class AspectCorrection : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+		this.RefreshAspect();
+	}
+
+	public virtual void RefreshAspect()
+	{
+		float aspect = (float)1 / Camera.main.aspect;
+		object scale = RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y * aspect, RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.guiElement, "texture"), "width")), RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.guiElement, "texture"), "height"));
+		var nscale = this.transform.localScale;
+		float scaleX;
+		nscale.x = scaleX = RuntimeServices.UnboxSingle(scale);
+		Vector3 newScale;
+		this.transform.localScale = newScale = nscale;
+		this.transform.position = this.transform.localPosition;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

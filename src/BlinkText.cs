@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class BlinkText : MonoBehaviour
+{
+	/// <summary>
+	/// Also reset by the initializer, so the inspector value is the only way to change the default.
+	/// </summary>
+	public float interval = 0.5f;
+
+	public Transform textAnchor;
+
+	public BlinkText()
+	{
+		___initializer();
+	}
+
+	/// <summary>
+	/// Unity runs an IEnumerator Start as a coroutine; the blinking loop lives in the generated
+	/// enumerator.
+	/// </summary>
+	public virtual IEnumerator Start()
+	{
+		return new global::CompilerGenerated.Start___generator36(this);
+	}
+
+	public void Main()
+	{
+	}
+
+	internal void ___initializer()
+	{
+		interval = 0.5f;
+	}
+}

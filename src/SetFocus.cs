@@ -1,0 +1,42 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SetFocus : MonoBehaviour
+{
+	public string who;
+
+	public Transform textbox_mine;
+
+	public Transform textbox_other;
+
+	public Texture2D text_box_on;
+
+	public Texture2D text_box_off;
+
+	public Transform textbox;
+
+	public SetFocus()
+	{
+		this.who = "";
+	}
+
+	public virtual void OnMouseDown()
+	{
+		Typing.GotTypingFocus(who);
+		if (this.textbox.guiText.text.IndexOf("Click here to enter ") > -1)
+		{
+			this.textbox.guiText.text = "";
+		}
+
+		this.textbox_mine.guiTexture.texture = text_box_on;
+		this.textbox_other.guiTexture.texture = text_box_off;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

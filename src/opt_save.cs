@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Option selector for opt_saving, range 0 or 1.
+/// </summary>
+[Serializable]
+public class opt_save : MonoBehaviour {
+	public Texture2D item1;
+	public Texture2D item2;
+	
+	public GUITexture item_gui;
+	
+	
+	public void  Start ()
+	{
+		int choice;
+		choice = GameManager.opt_saving;
+		if (choice == 0)
+		{
+			item_gui.texture = item1;
+		}
+		else if (choice == 1)
+		{
+			item_gui.texture = item2;
+		}
+	}
+	
+	public void OnMouseUp ()
+	{
+		if (guiTexture.name == "car_left")
+		{
+			GameManager.opt_saving = checked(GameManager.opt_saving - 1);
+		}
+		if (guiTexture.name == "car_right")
+		{
+			GameManager.opt_saving = checked(GameManager.opt_saving + 1);
+		}
+		// Wraps the two-value range so the arrows cycle 0 and 1.
+		if (GameManager.opt_saving < 0)
+		{
+			GameManager.opt_saving = 1;
+		}
+		if (GameManager.opt_saving > 1)
+		{
+			GameManager.opt_saving = 0;
+		}
+		int choice;
+		choice = GameManager.opt_saving;
+		if (choice == 0)
+		{
+			item_gui.texture = item1;
+		}
+		else if (choice == 1)
+		{
+			item_gui.texture = item2;
+		}
+		// Saved under "opt_saving", but GameManager.Awake sets opt_saving to 0 and does not read
+		// this key.
+		PlayerPrefs.SetInt("opt_saving", GameManager.opt_saving);
+	}
+}

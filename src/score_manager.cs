@@ -1,0 +1,213 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class score_manager : MonoBehaviour
+{
+	private float tm;
+
+	public Transform HighScores;
+
+	public Transform Ranks;
+
+	public Transform lastscore;
+
+	public virtual void Awake()
+	{
+		if (GameManager.gameMode == "timed")
+		{
+			GameManager.filterGS = 1;
+			PlayerPrefs.SetInt("filterGS", 1);
+		}
+		else
+		{
+			GameManager.filterGS = 0;
+			PlayerPrefs.SetInt("filterGS", 0);
+		}
+	}
+
+	public virtual IEnumerator Start()
+	{
+		score_manager score_manager;
+		score_manager = ((score_manager)this);
+		yield return new WaitForSeconds(1f);
+		yield return score_manager.StartCoroutine(score_manager.PostScores());
+		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
+		{
+			yield return new WaitForSeconds(Time.fixedDeltaTime);
+		}
+		yield return score_manager.StartCoroutine(score_manager.GettingScores());
+		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
+		{
+			yield return new WaitForSeconds(Time.fixedDeltaTime);
+		}
+		yield return score_manager.StartCoroutine(score_manager.GettingRanks());
+		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
+		{
+			yield return new WaitForSeconds(Time.fixedDeltaTime);
+		}
+	}
+
+	public virtual IEnumerator PostScores()
+	{
+		Debug.Log("Posting Scores");
+		string post_url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/register_score_10.asp?hs=", linked_high_scores_ls.high_scores), "&u="), WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), GameManager.filterGS), "&sequence="), GameManager.sequence);
+		Debug.Log(post_url);
+		WWW www = new WWW(post_url);
+		yield return www;
+		Debug.Log(RuntimeServices.op_Addition("post: ", www.text));
+	}
+
+	public virtual IEnumerator GettingScores()
+	{
+		Debug.Log("Getting Scores");
+		string url = WhichScores();
+		Debug.Log(url);
+		WWW www = new WWW(url);
+		yield return www;
+		var getdata = www.text;
+		Debug.Log(RuntimeServices.op_Addition("HH ", www.text));
+		string[] tmparray = ((string[])((object)getdata.ToString().Split(char.Parse("|"))));
+		string[] tmparray1 = null;
+		System.Int32[] scores = new System.Int32[10];
+		System.String[] scores_name = new System.String[10];
+		System.Int32[] scores_id = new System.Int32[10];
+		int i = 0;
+		string exportdata = "";
+		while (i < 10)
+		{
+			tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
+			scores_name[i] = tmparray1[0];
+			scores[i] = int.Parse(tmparray1[1]);
+			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, ":"), tmparray1[0]), ":");
+			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, tmparray1[1]), ":");
+			if (tmparray1[2] != null)
+			{
+				scores_id[i] = int.Parse(tmparray1[2]);
+			}
+			else
+			{
+				scores_id[i] = 0;
+			}
+
+			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, tmparray1[2]), "|");
+			i++;
+		}
+		linked_high_scores_ls.high_scores = exportdata;
+		tmparray1 = null;
+		string tempString = "";
+		string tempString2 = "";
+		i = 0;
+		int j = 0;
+		int k = 0;
+		do
+		{
+			tempString = RuntimeServices.op_Addition(tempString, "\n");
+			tempString2 = RuntimeServices.op_Addition(tempString2, "\n");
+			if (GameManager.filterHS == 1)
+			{
+				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayerPrefs.GetString("userid"), ":"), scores_id[i]), ":"), PlayerPrefs.GetInt("all_clean_grabs", 0)), ":"), PlayerPrefs.GetInt("all_clean_spins", 0)));
+				if (PlayerPrefs.GetString("userid") == RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores_id[i]), ":"), PlayerPrefs.GetInt("all_clean_grabs", 0)), ":"), PlayerPrefs.GetInt("all_clean_spins", 0)))
+				{
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", scores_name[i]));
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", scores[i]), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_grabs", 0)), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_spins", 0)), "</color>"));
+					tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+				}
+				else
+				{
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", scores_name[i]));
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores[i]), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_grabs", 0)), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_spins", 0)));
+					tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+				}
+
+			}
+			else
+			{
+				tempString = RuntimeServices.op_Addition(tempString, scores_name[i]);
+				tempString += RuntimeServices.op_Addition("", scores[i]);
+				tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+			}
+
+			GameObject newHS;
+			newHS = (GameObject)Instantiate(HighScores.gameObject, new Vector3(HighScores.transform.position.x + (i + j + k * 2), HighScores.transform.position.y, HighScores.transform.position.z), Quaternion.identity);
+			j++;
+			k++;
+		}while (++i < 10);
+		HighScores.guiText.text = RuntimeServices.op_Addition("", tempString);
+	}
+
+	public virtual string WhichScores()
+	{
+		if (GameManager.filterHS != 0)
+		{
+			return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_score_10.asp?gm=", GameManager.filterGS), "&userid="), WWW.EscapeURL(PlayerPrefs.GetString("userid")));
+		}
+		else
+		{
+			return RuntimeServices.op_Addition("http://games.example/stuntmania/get_score_10.asp?gm=", GameManager.filterGS);
+		}
+	}
+
+	public virtual IEnumerator GettingRanks()
+	{
+		Debug.Log("Getting Ranks");
+		string url = WhichScores();
+		Debug.Log(url);
+		string tempString = "1\n2\n3\n4\n5\n6\n7\n8\n9\n10";
+		string tempString2 = "1\n2\n3\n4\n5\n6\n7\n8\n9\n10";
+		WWW www = new WWW(url);
+		yield return www;
+		Debug.Log(RuntimeServices.op_Addition("XX ", www.text));
+		if (GameManager.filterHS != 0)
+		{
+			url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_allscore_10.asp?u=", PlayerPrefs.GetString("userid")), "&gm="), linked_high_scores_ls.gameMode), "&hs="), www.text), "&s=");
+			Debug.Log(url);
+			www = new WWW(url);
+			yield return www;
+			Debug.Log(RuntimeServices.op_Addition("YY ", www.text));
+			string[] tmparray = ((string[])(www.text.ToString().Split(char.Parse("|"))));
+			string[] tmparray1 = null;
+			System.Int32[] ranks = new System.Int32[10];
+			int i = 0;
+			while (i < 10)
+			{
+				tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
+				ranks[i] = int.Parse(tmparray1[0]);
+				if (PlayerPrefs.GetString("userid") == tmparray1[1])
+				{
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", ranks[i]), "</color>"), ""));
+					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", tmparray1[3]), "</color>"), ""));
+				}
+				else
+				{
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", ranks[i]));
+					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition("", tmparray1[3]));
+				}
+
+				i++;
+			}
+			tmparray1 = null;
+		}
+
+		Debug.Log(tempString);
+		Debug.Log(RuntimeServices.op_Addition("ZZ ", www.text));
+		Ranks.guiText.text = tempString2;
+		lastscore.renderer.material.color = new Color(1.0f, 0f, 0f, 1.0f);
+		lastscore.guiText.text = GameManager.last_name;
+		lastscore.gameObject.transform.position = new Vector3(GameManager.last_x, GameManager.last_y, lastscore.gameObject.transform.position.z);
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public score_manager()
+	{
+		tm = 0f;
+	}
+}
