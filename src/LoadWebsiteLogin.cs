@@ -10,7 +10,7 @@ public class LoadWebsiteLogin : MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator Start()
 	{
-		while (GameManager.GM == null)
+		while (GameManager.instance == null)
 		{
 			yield return 0;
 		}
