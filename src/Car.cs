@@ -199,25 +199,24 @@ public class Car : MonoBehaviour
 				else if (env_choice == 2)
 				{
 					transform.position = new Vector3(37.47677f, 13.43068f, 11.34951f);
-					Quaternion rotation = transform.rotation;
-					// Writes a raw quaternion component rather than an Euler angle, so the value
-					// is not a yaw in degrees.
+					// Turns the car to the arena's yaw in degrees.
+					Vector3 rotation = transform.eulerAngles;
 					rotation.y = 261.0852f;
-					transform.rotation = rotation;
+					transform.eulerAngles = rotation;
 				}
 				else if (env_choice == 3)
 				{
 					transform.position = new Vector3(0.9911242f * -1, 13.64527f, 28.97608f * -1);
-					Quaternion rotation = transform.rotation;
+					Vector3 rotation = transform.eulerAngles;
 					rotation.y = 45.42066f;
-					transform.rotation = rotation;
+					transform.eulerAngles = rotation;
 				}
 				else if (env_choice == 4)
 				{
 					transform.position = new Vector3(7.778069f, 8.30661f, 32.73332f);
-					Quaternion rotation = transform.rotation;
+					Vector3 rotation = transform.eulerAngles;
 					rotation.y = 185.6572f;
-					transform.rotation = rotation;
+					transform.eulerAngles = rotation;
 				}
 				Instantiate(teleport_particle, transform.position, Quaternion.identity);
 			}
@@ -463,8 +462,8 @@ public class Car : MonoBehaviour
 
 	public void OnTriggerEnter(Collider collision)
 	{
-		// Pickups are chosen by name substring, checked in this order; "5000p" is tested after
-		// "500p".
+		// Pickups are chosen by name substring, checked in this order; "5000p" is tested before
+		// "500p", which it contains.
 		if (collision.collider.name.IndexOf("bonus") > -1)
 		{
 			if (collision.collider.name.IndexOf("100p") > -1)
@@ -473,17 +472,17 @@ public class Car : MonoBehaviour
 				global::GameManager.bonScore = global::GameManager.bonScore + 100;
 				global::GameManager.bon100 = global::GameManager.bon100 + 1;
 			}
-			else if (collision.collider.name.IndexOf("500p") > -1)
-			{
-				Instantiate(yellow_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 500;
-				global::GameManager.bon500 = global::GameManager.bon500 + 1;
-			}
 			else if (collision.collider.name.IndexOf("5000p") > -1)
 			{
 				Instantiate(pink_particles, transform.position, transform.rotation);
 				global::GameManager.bonScore = global::GameManager.bonScore + 5000;
 				global::GameManager.bon5000 = global::GameManager.bon5000 + 1;
+			}
+			else if (collision.collider.name.IndexOf("500p") > -1)
+			{
+				Instantiate(yellow_particles, transform.position, transform.rotation);
+				global::GameManager.bonScore = global::GameManager.bonScore + 500;
+				global::GameManager.bon500 = global::GameManager.bon500 + 1;
 			}
 			else if (collision.collider.name.IndexOf("nitro") > -1)
 			{

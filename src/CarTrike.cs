@@ -333,14 +333,11 @@ public class CarTrike : MonoBehaviour
 			if (spinner > 0.6f && cansuperspin)
 			{
 				cansuperspin = false;
+				superspinout.guiElement.enabled = true;
 				if (!audio_spinout.audio.isPlaying)
 				{
 					audio_spinout.audio.Play();
 					GameManager.superSpin++;
-				}
-				else
-				{
-					superspinout.guiElement.enabled = true;
 				}
 			}
 		}
@@ -360,8 +357,8 @@ public class CarTrike : MonoBehaviour
 
 	public void  OnTriggerEnter(Collider collision)
 	{
-		// Pickups are chosen by substrings of the collider name; the first match wins, and "5000p"
-		// also contains "500p", so it scores 500.
+		// Pickups are chosen by substrings of the collider name; the first match wins, so "5000p",
+		// which also contains "500p", is tested first.
 		if (collision.collider.name.IndexOf("bonus") > -1)
 		{
 			if (collision.collider.name.IndexOf("100p") > -1)
@@ -370,17 +367,17 @@ public class CarTrike : MonoBehaviour
 				GameManager.bonScore = GameManager.bonScore + 100;
 				GameManager.bon100 = GameManager.bon100 + 1;
 			}
-			else if (collision.collider.name.IndexOf("500p") > -1)
-			{
-				Instantiate(yellow_particles, transform.position, transform.rotation);
-				GameManager.bonScore = GameManager.bonScore + 500;
-				GameManager.bon500 = GameManager.bon500 + 1;
-			}
 			else if (collision.collider.name.IndexOf("5000p") > -1)
 			{
 				Instantiate(pink_particles, transform.position, transform.rotation);
 				GameManager.bonScore = GameManager.bonScore + 5000;
 				GameManager.bon5000 = GameManager.bon5000 + 1;
+			}
+			else if (collision.collider.name.IndexOf("500p") > -1)
+			{
+				Instantiate(yellow_particles, transform.position, transform.rotation);
+				GameManager.bonScore = GameManager.bonScore + 500;
+				GameManager.bon500 = GameManager.bon500 + 1;
 			}
 			else if (collision.collider.name.IndexOf("nitro") > -1)
 			{

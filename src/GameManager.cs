@@ -123,7 +123,10 @@ public partial class GameManager : MonoBehaviour {
 		GameManager.opt_sensitivity = PlayerPrefs.GetInt("opt_sensitivity", GameManager.opt_sensitivity);
 		GameManager.opt_gravity = PlayerPrefs.GetInt("opt_gravity", GameManager.opt_gravity);
 		GameManager.opt_fps = PlayerPrefs.GetInt("opt_fps", GameManager.opt_fps);
-		GameManager.opt_saving = 0;
+		GameManager.opt_saving = PlayerPrefs.GetInt("opt_saving", GameManager.opt_saving);
+		GameManager.car_choice = PlayerPrefs.GetInt("car_choice", GameManager.car_choice);
+		GameManager.env_choice = PlayerPrefs.GetInt("env_choice", GameManager.env_choice);
+		GameManager.filterHS = PlayerPrefs.GetInt("filterHS", GameManager.filterHS);
 	}
 	
 	/// <summary>

@@ -88,8 +88,7 @@ public class RestartWhenStuck : MonoBehaviour {
 				return true;
 			}
 		}
-		// Returns true even when no wheel is grounded, so only IsCarStuck can start the timer.
-		return true;
+		return false;
 	}
 	
 	public void  ResetCar ()

@@ -64,12 +64,12 @@ public class SmoothFollow : MonoBehaviour {
 		}
 		if (distance != 3.5f)
 		{
-			// The Lerp result is thrown away, so distance and height do not change here.
-			Mathf.Lerp(distance, 3.5f, Time.deltaTime * 3);
+			// Distance and height ease back to 3.5 and 1.4.
+			distance = Mathf.Lerp(distance, 3.5f, Time.deltaTime * 3);
 		}
 		if (height != 1.4f)
 		{
-			Mathf.Lerp(height, 1.4f, Time.deltaTime * 3);
+			height = Mathf.Lerp(height, 1.4f, Time.deltaTime * 3);
 		}
 		// Yaw follows the direction of travel, plus up to 25 degrees from steering input.
 		wantedRotationAngle = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;

@@ -36,7 +36,8 @@ public class filterScores : MonoBehaviour {
 			guiTexture.texture = my_off;
 			PlayerPrefs.SetInt("filterHS", 1);
 		}
-		((score_manager)scores.GetComponent("score_manager")).GettingScores();
+		score_manager manager = (score_manager)scores.GetComponent("score_manager");
+		manager.StartCoroutine(manager.GettingScores());
 	}
 	
 	public void OnMouseOver()

@@ -10,10 +10,10 @@ public class menu_Setup : MonoBehaviour {
 		Transform menuInst = transform.FindChild("menu_instructions");
 		Transform menuScores = transform.FindChild("menu_scores");
 		
-		// menu_timed_360 is not moved here, only in menu_Change.
 		Transform menuTimed60 = transform.FindChild("menu_timed_60");
 		Transform menuTimed120 = transform.FindChild("menu_timed_120");
 		Transform menuTimed180 = transform.FindChild("menu_timed_180");		
+		Transform menuTimed360 = transform.FindChild("menu_timed_360");
 		Transform menuTimedBack = transform.FindChild("menu_timed_back");
 		
 		// Main entries start at z = 1 and duration choices at z = -1; menu_Change swaps these
@@ -26,6 +26,7 @@ public class menu_Setup : MonoBehaviour {
 		menuTimed60.position = new Vector3(menuTimed60.position.x, menuTimed60.position.y, -1);	
 		menuTimed120.position = new Vector3(menuTimed120.position.x, menuTimed120.position.y, -1);	
 		menuTimed180.position = new Vector3(menuTimed180.position.x, menuTimed180.position.y, -1);	
+		menuTimed360.position = new Vector3(menuTimed360.position.x, menuTimed360.position.y, -1);
 		menuTimedBack.position = new Vector3(menuTimedBack.position.x, menuTimedBack.position.y, -1);								
 	}
 

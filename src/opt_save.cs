@@ -55,8 +55,7 @@ public class opt_save : MonoBehaviour {
 		{
 			item_gui.texture = item2;
 		}
-		// Saved under "opt_saving", but GameManager.Awake sets opt_saving to 0 and does not read
-		// this key.
+		// Saved under "opt_saving", which GameManager.Awake reads back at the next start.
 		PlayerPrefs.SetInt("opt_saving", GameManager.opt_saving);
 	}
 }
