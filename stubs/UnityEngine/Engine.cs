@@ -73,11 +73,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Clears every object, input, time and pending load; stored preferences are read again at their next use.
+		/// Destroys every object and clears input, time and pending load; stored preferences are read again at their next use.
 		/// </summary>
 		public static void Reset()
 		{
-			objects.Clear();
+			objects.ToList().ForEach(Remove);
 			destroying.Clear();
 			coroutines.Clear();
 			Input.axes.Clear();
