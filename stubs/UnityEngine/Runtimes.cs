@@ -33,7 +33,8 @@ namespace Boo.Lang.Runtime
 			long x = Convert.ToInt64(lhs);
 			long y = Convert.ToInt64(rhs);
 			object whole = operatorName == "op_Division" ? x / y : Apply(operatorName, x, y);
-			return whole is double w ? (object)(long)w : whole is long l && !(lhs is long || rhs is long) ? (object)(int)l : whole;
+			whole = whole is double w ? (long)w : whole;
+			return whole is long l && !(lhs is long || rhs is long) ? (object)(int)l : whole;
 		}
 
 		static object Apply(string operatorName, double a, double b)

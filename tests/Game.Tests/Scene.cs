@@ -17,7 +17,7 @@ static class Scene
 
 	static readonly object[] defaults = statics.Select(f => f.GetValue(null)).ToArray();
 
-	public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
+	public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs-" + Environment.ProcessId + ".txt");
 
 	public static void Fresh()
 	{
