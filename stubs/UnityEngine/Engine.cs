@@ -130,7 +130,7 @@ namespace UnityEngine
 		internal static void Call(Component component, string methodName, object value = null)
 		{
 			MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1 && m.DeclaringType != typeof(MonoBehaviour));
+				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
 			if (method == null)
 			{
 				return;
