@@ -187,6 +187,15 @@ public class Car : MonoBehaviour
 				nextMirror = Time.fixedTime + 1f;
 				global::GameManager.mirroring = true;
 			}
+			if (!global::GameManager.teleporting)
+			{
+				// Each press uses up one of the teleports granted by the pickup.
+				if (Input.GetButtonDown("teleport") && global::GameManager.teleports > 0 && global::GameManager.teleportEnabled)
+				{
+					global::GameManager.teleporting = true;
+					global::GameManager.teleports = (global::GameManager.teleports - 1);
+				}
+			}
 			// While the teleporting flag stays set, the car is placed at the spawn point for the
 			// current arena every step; only env_choice 1 to 4 have spots.
 			if (global::GameManager.teleporting)
@@ -219,15 +228,6 @@ public class Car : MonoBehaviour
 					transform.eulerAngles = rotation;
 				}
 				Instantiate(teleport_particle, transform.position, Quaternion.identity);
-			}
-			else
-			{
-				// Each press uses up one of the teleports granted by the pickup.
-				if (Input.GetButtonDown("teleport") && global::GameManager.teleports > 0 && global::GameManager.teleportEnabled)
-				{
-					global::GameManager.teleporting = true;
-					global::GameManager.teleports = (global::GameManager.teleports - 1);
-				}
 			}
 			// Steering eases toward the raw axis at turnSense per second; with no input it eases
 			// back to zero at turnRestore.

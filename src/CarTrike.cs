@@ -127,7 +127,7 @@ public class CarTrike : MonoBehaviour
 					GameManager.teleports--;
 				}
 			}
-			else
+			if (GameManager.teleporting)
 			{
 				// This runs on every physics step while GameManager.teleporting stays set, so the
 				// position and the particle repeat until the flag is cleared.

@@ -127,6 +127,7 @@ public partial class GameManager : MonoBehaviour {
 		GameManager.car_choice = PlayerPrefs.GetInt("car_choice", GameManager.car_choice);
 		GameManager.env_choice = PlayerPrefs.GetInt("env_choice", GameManager.env_choice);
 		GameManager.filterHS = PlayerPrefs.GetInt("filterHS", GameManager.filterHS);
+		adj_Steering();
 	}
 	
 	/// <summary>

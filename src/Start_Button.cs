@@ -35,6 +35,7 @@ public class Start_Button : MonoBehaviour {
 		// Each run starts with 3 teleports.
 		GameManager.teleports = filterglow;
 		GameManager.camcolliding = 0;
+		GameManager.can_start = false;
 		// A name matching none of these keeps the previous gameMode and gameTime.
 		if (this.name == "menu_crazy")
 		{

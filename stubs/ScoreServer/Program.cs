@@ -32,15 +32,12 @@ app.MapGet("/{**path}", (string path, HttpRequest req) =>
 			case "register_score_10.asp":
 				string user = q["u"].ToString(), hs = q["hs"].ToString();
 				var kept = 0;
-				foreach (var piece in hs.Split('|', StringSplitOptions.RemoveEmptyEntries))
+				foreach (var row in Rows(hs))
 				{
-					var f = (piece.StartsWith(':') ? piece[1..] : piece).Split(':');
-					if (f.Length < 3 || !int.TryParse(f[1], out var score) || !int.TryParse(f[2], out var id))
+					// A row the server holds already, or a padding row (id 0), is no new entry.
+					if (row.Id == 0 || entries.Any(e => e.Id == row.Id))
 						continue;
-					var e = new Entry(gm, f[0], score, id, user);
-					if (entries.Contains(e))
-						continue;
-					entries.Add(e);
+					entries.Add(row with { Mode = gm, User = user });
 					kept++;
 				}
 				return Results.Text(kept.ToString(), "text/plain");
@@ -53,11 +50,15 @@ app.MapGet("/{**path}", (string path, HttpRequest req) =>
 					sb.Append("-:0:0|");
 				return Results.Text(sb.ToString(), "text/plain");
 			case "get_allscore_10.asp":
-				var all = Best(gm).Take(10).ToList();
-				for (var i = 0; i < all.Count; i++)
-					sb.Append($"{i + 1}:{all[i].User}:{all[i].Name}:{all[i].Score}|");
-				for (var i = all.Count; i < 10; i++)
-					sb.Append("0:-:-:0|");
+				// One row for each posted row, in its order: its rank in the mode's whole table and its owner.
+				foreach (var row in Rows(q["hs"].ToString()))
+				{
+					var held = row.Id == 0 ? null : entries.FirstOrDefault(e => e.Id == row.Id);
+					if (held == null)
+						sb.Append("0:-:-:0|");
+					else
+						sb.Append($"{1 + entries.Count(e => e.Mode == gm && e.Score > row.Score)}:{held.User}:{row.Name}:{row.Score}|");
+				}
 				return Results.Text(sb.ToString(), "text/plain");
 			default:
 				return Results.NotFound();
@@ -66,6 +67,17 @@ app.MapGet("/{**path}", (string path, HttpRequest req) =>
 });
 
 app.Run();
+
+// Rows of "name:score:id|" (a leading ':' allowed), as the game sends them back.
+IEnumerable<Entry> Rows(string hs)
+{
+	foreach (var piece in hs.Split('|', StringSplitOptions.RemoveEmptyEntries))
+	{
+		var f = (piece.StartsWith(':') ? piece[1..] : piece).Split(':');
+		if (f.Length >= 3 && int.TryParse(f[1], out var score) && int.TryParse(f[2], out var id))
+			yield return new Entry(0, f[0], score, id, "");
+	}
+}
 
 IEnumerable<Entry> Best(int mode) => entries.Where(e => e.Mode == mode).OrderByDescending(e => e.Score);
 

@@ -103,6 +103,7 @@ public class RaceTests
 		Car car = CarScene.Build();
 		GameManager.can_start = GameManager.teleportEnabled = true;
 		GameManager.env_choice = 2;
+		Chase(car.transform);
 		Engine.Run(1);
 		Input.SetButton("teleport", true);
 		Engine.Run(0.04f);
@@ -111,6 +112,14 @@ public class RaceTests
 		Assert.Equal(37.48f, car.transform.position.x, 1);
 		Assert.Equal(261.0852f, car.transform.eulerAngles.y, 2);
 		Assert.Equal(1, q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w, 4);
+		SmoothFollow.target = null;
+	}
+
+	/// <summary>The level's chase camera, which clears the teleporting flag in the frame it is set.</summary>
+	static void Chase(Transform target)
+	{
+		SmoothFollow.target = target;
+		Scene.Add<SmoothFollow>("cam");
 	}
 
 	[Fact]
@@ -245,6 +254,12 @@ public class RaceTests
 		Input.SetAxis("Vertical", 1);
 		Engine.Run(3);
 		Assert.True(trike.transform.position.z > 1);
+		GameManager.teleportEnabled = true;
+		Chase(trike.transform);
+		Input.SetButton("teleport", true);
+		Engine.Run(0.04f);
+		Assert.Equal(-22.76f, trike.transform.position.x, 1);
+		SmoothFollow.target = null;
 	}
 
 	[Fact]

@@ -66,18 +66,28 @@ public class ScoreTests : IClassFixture<ScoreServerFixture>
 	[Fact]
 	public void Job17_HighScores()
 	{
-		score_manager manager = Scores("ace", ":Zed:99999:7|");
+		TextWriter stdout = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		score_manager manager = Scores("ace", ":Zed:99999:7|:Zoe:9000:8|");
 		GameManager.gameMode = "timed";
 		GameManager.last_name = "Zed";
 		Engine.Run(25);
+		Console.SetOut(stdout);
 		string[] rows = manager.HighScores.guiText.text.Split('\n');
 		Assert.Equal(11, rows.Length);
 		Assert.StartsWith("Zed99999", rows[1]);
-		Assert.All(rows.Skip(2), row => Assert.StartsWith("-0", row));
-		Assert.Contains("<color=#FFFFFF>99999</color>", manager.Ranks.guiText.text);
-		Assert.Contains("12500", manager.Ranks.guiText.text);
+		Assert.StartsWith("Zoe9000", rows[2]);
+		Assert.All(rows.Skip(3), row => Assert.StartsWith("-0", row));
+		// Ranks of the player's own rows in the mode's whole table; padding rows rank 0.
+		Assert.Contains("10<color=#FFFFFF>1</color><color=#FFFFFF>5</color>00000000", log.ToString());
+		Assert.EndsWith("10<color=#FFFFFF>99999</color><color=#FFFFFF>9000</color>00000000", manager.Ranks.guiText.text);
 		Assert.Equal("Zed", manager.lastscore.guiText.text);
 		Assert.Equal(Color.red, manager.lastscore.renderer.material.color);
+		// Another player posting back the same list stores nothing new.
+		manager = Scores("bo", linked_high_scores_ls.high_scores);
+		Engine.Run(25);
+		Assert.All(manager.HighScores.guiText.text.Split('\n').Skip(1), row => Assert.StartsWith("-0", row));
 	}
 
 	[Fact]
@@ -160,7 +170,7 @@ public class RegisterTests
 	{
 		Assert.Equal("_Register", Check(""));
 		Register();
-		Assert.StartsWith("Thanks for buying StuntMANIA!", messages.message1.text);
+		Assert.Contains("We require you to activate this copy now", messages.message1.text);
 		emailBox.gameObject.SendMessage("OnMouseDown");
 		Assert.True(Typing.CanIType("email"));
 		Assert.Equal("", send.email.text);
