@@ -208,7 +208,7 @@ namespace UnityEngine
 			request = client.GetAsync(url);
 		}
 
-		public bool isDone { get { return request.IsCompleted; } }
+		bool isDone { get { return request.IsCompleted; } }
 
 		public string error
 		{

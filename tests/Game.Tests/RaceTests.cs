@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -112,7 +111,6 @@ public class RaceTests
 		Assert.Equal(37.48f, car.transform.position.x, 1);
 		Assert.Equal(261.0852f, car.transform.eulerAngles.y, 2);
 		Assert.Equal(1, q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w, 4);
-		SmoothFollow.target = null;
 	}
 
 	/// <summary>The level's chase camera, which clears the teleporting flag in the frame it is set.</summary>
@@ -145,7 +143,7 @@ public class RaceTests
 	[Fact]
 	public void SuperSpinCountsOnceAndShowsBanner()
 	{
-		foreach (Func<MonoBehaviour> build in new Func<MonoBehaviour>[] { CarScene.Build, TrikeScene.Build })
+		foreach (Func<MonoBehaviour> build in new Func<MonoBehaviour>[] { CarScene.Build, CarScene.Trike })
 		{
 			Scene.Fresh();
 			MonoBehaviour car = build();
@@ -239,7 +237,7 @@ public class RaceTests
 	public void Job14_Trike()
 	{
 		Scene.Fresh();
-		CarTrike trike = TrikeScene.Build();
+		CarTrike trike = CarScene.Trike();
 		GameManager.can_start = true;
 		Wheel_Truck_Middle middle = Scene.Add<Wheel_Truck_Middle>("middle", trike.transform);
 		middle.wheel_to_match = trike.wheelM;
@@ -259,7 +257,6 @@ public class RaceTests
 		Input.SetButton("teleport", true);
 		Engine.Run(0.04f);
 		Assert.Equal(-22.76f, trike.transform.position.x, 1);
-		SmoothFollow.target = null;
 	}
 
 	[Fact]
@@ -341,19 +338,18 @@ public class RaceTests
 		Assert.Equal(50.62513f, punch.transform.position.z, 4);
 		Bump bump = Scene.Add<Bump>("bump");
 		bump.With<AudioSource>().clip = new AudioClip { length = 1 };
-		TextWriter stdout = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		foreach (Component c in new Component[] { Scene.Add<CamCollider>("cam"), bump, Scene.Add<carbody_collider>("carbody"), Scene.Add<WheelAI>("wheel") })
+		string log = Scene.Output(() =>
 		{
-			c.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = body });
-		}
-		Console.SetOut(stdout);
+			foreach (Component c in new Component[] { Scene.Add<CamCollider>("cam"), bump, Scene.Add<carbody_collider>("carbody"), Scene.Add<WheelAI>("wheel") })
+			{
+				c.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = body });
+			}
+		});
 		Assert.True(GameManager.colliding);
 		Assert.True(bump.audio.isPlaying);
-		Assert.Contains("Bump ", log.ToString());
-		Assert.Contains("Car Body On : body", log.ToString());
-		Assert.Contains("wheel hit: body", log.ToString());
+		Assert.Contains("Bump ", log);
+		Assert.Contains("Car Body On : body", log);
+		Assert.Contains("wheel hit: body", log);
 	}
 
 	[Fact]
@@ -392,52 +388,5 @@ public class RaceTests
 		Engine.Frame();
 		Assert.False(GameManager.teleporting);
 		Assert.InRange(cam.transform.position.y, 30, 35);
-		SmoothFollow.target = null;
-	}
-}
-
-static class TrikeScene
-{
-	public static CarTrike Build()
-	{
-		Transform ground = Scene.Add<Collider>("Level1").transform;
-		ground.position = new Vector3(0, -0.5f, 0);
-		ground.localScale = new Vector3(200, 1, 200);
-		Scene.Add<GUIText>("superspinout");
-		CarTrike car = Scene.Add<CarTrike>("trike");
-		car.transform.position = new Vector3(0, 0.7f, 0);
-		car.With<Rigidbody>();
-		car.frontWheelSteering = car.frontWheelDrive = true;
-		car.maxSteeringAngle = car.maxMotorSpeed = car.highSpeed = 30;
-		car.minSteeringAngle = 10;
-		car.maxAcceleration = 20;
-		car.maxTorque = 150;
-		car.minTorque = 60;
-		car.motorDrag = 0.5f;
-		car.exhaust_l = car.exhaust_r = car.teleport_particle = car.pink_particles = car.green_particles = car.yellow_particles = car.blue_particles = car.red_particles = Scene.Add<ParticleEmitter>("particles");
-		car.audio_engine = car.audio_spinout = car.audio_hangtime = car.audio_brakes = car.bump = car.audioBonus = Scene.Add<AudioSource>("audio", car.transform).transform;
-		car.hangTime = car.hangTimeA = car.hangTimeI = new AudioClip { length = 1 };
-		car.camPOV = Scene.Add<Camera>("pov", car.transform);
-		car.wheelFL = Wheel(car, -0.5f, 0.8f);
-		car.wheelFR = Wheel(car, 0.5f, 0.8f);
-		car.wheelM = Wheel(car, 0, -0.8f);
-		return car;
-	}
-
-	static Transform Wheel(CarTrike car, float x, float z)
-	{
-		WheelTrike wheel = Scene.Add<WheelTrike>("wheel", car.transform);
-		wheel.transform.localPosition = new Vector3(x, -0.1f, z);
-		new GameObject("Graphic").transform.parent = wheel.transform;
-		wheel.wheelRadius = 0.4f;
-		wheel.suspensionRange = 0.2f;
-		wheel.suspensionForce = 10;
-		wheel.suspensionDamp = 3;
-		wheel.forwardFriction = wheel.sidewaysFriction = 4;
-		wheel.forwardSlipFriction = wheel.sidewaysSlipFriction = 2;
-		wheel.forwardSlipForce = wheel.sidewaysSlipForce = 20;
-		wheel.forwardSlipVelocity = wheel.sidewaysSlipVelocity = 5;
-		wheel.sidewaysDamp = 1;
-		return wheel.transform;
 	}
 }

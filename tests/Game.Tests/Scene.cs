@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Test helper: a fresh engine, stored preferences and GameManager state for each test, and objects built as a
+/// Test helper: a fresh engine, stored preferences, GameManager state and chase target for each test, and objects built as a
 /// scene file would.
 /// </summary>
 static class Scene
@@ -28,6 +28,7 @@ static class Scene
 		{
 			statics[i].SetValue(null, defaults[i]);
 		}
+		SmoothFollow.target = null;
 	}
 
 	public static T Add<T>(string name, Transform parent = null) where T : Component, new()
@@ -37,6 +38,23 @@ static class Scene
 		return gameObject.AddComponent<T>();
 	}
 
+	/// <summary>What the action writes to the console.</summary>
+	public static string Output(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	public static T With<T>(this Component component) where T : Component, new()
 	{
 		return (T)component.GetComponent(typeof(T)) ?? component.gameObject.AddComponent<T>();
@@ -44,63 +62,81 @@ static class Scene
 }
 
 /// <summary>
-/// A four-wheeled car resting above a ground box named "Level1", with the objects that Car's fields name.
+/// A car of either kind resting above a ground box named "Level1", with the objects that its fields name.
 /// </summary>
 static class CarScene
 {
 	public static Car Build()
 	{
+		Car car = Body<Car>();
+		car.rearWheelDrive = true;
+		car.wheelFL = Wheel<Wheel>(car, -0.5f, 0.8f);
+		car.wheelFR = Wheel<Wheel>(car, 0.5f, 0.8f);
+		car.wheelBL = Wheel<Wheel>(car, -0.5f, -0.8f);
+		car.wheelBR = Wheel<Wheel>(car, 0.5f, -0.8f);
+		return car;
+	}
+
+	public static CarTrike Trike()
+	{
+		CarTrike car = Body<CarTrike>();
+		car.wheelFL = Wheel<WheelTrike>(car, -0.5f, 0.8f);
+		car.wheelFR = Wheel<WheelTrike>(car, 0.5f, 0.8f);
+		car.wheelM = Wheel<WheelTrike>(car, 0, -0.8f);
+		return car;
+	}
+
+	/// <summary>Car and CarTrike name the same fields without a common type, so they are set through dynamic.</summary>
+	static T Body<T>() where T : Component, new()
+	{
 		Transform ground = Scene.Add<Collider>("Level1").transform;
 		ground.position = new Vector3(0, -0.5f, 0);
 		ground.localScale = new Vector3(200, 1, 200);
 		Scene.Add<GUIText>("superspinout");
-		Car car = Scene.Add<Car>("car");
-		car.transform.position = new Vector3(0, 0.7f, 0);
-		car.With<Rigidbody>();
-		car.frontWheelSteering = car.frontWheelDrive = car.rearWheelDrive = true;
-		car.maxSteeringAngle = 30;
-		car.minSteeringAngle = 10;
-		car.highSpeed = 30;
-		car.maxAcceleration = 20;
-		car.maxMotorSpeed = 30;
-		car.maxTorque = 150;
-		car.minTorque = 60;
+		T body = Scene.Add<T>("car");
+		body.transform.position = new Vector3(0, 0.7f, 0);
+		body.With<Rigidbody>();
+		dynamic car = body;
+		car.frontWheelSteering = car.frontWheelDrive = true;
+		car.maxSteeringAngle = 30f;
+		car.minSteeringAngle = 10f;
+		car.highSpeed = 30f;
+		car.maxAcceleration = 20f;
+		car.maxMotorSpeed = 30f;
+		car.maxTorque = 150f;
+		car.minTorque = 60f;
 		car.motorDrag = 0.5f;
-		car.exhaust_l = Scene.Add<ParticleEmitter>("exhaust_l", car.transform);
-		car.exhaust_r = Scene.Add<ParticleEmitter>("exhaust_r", car.transform);
-		car.teleport_particle = car.pink_particles = car.green_particles = car.yellow_particles = Scene.Add<ParticleEmitter>("particles");
-		car.blue_particles = car.red_particles = car.green_particles;
-		car.audio_engine = Scene.Add<AudioSource>("engine", car.transform).transform;
-		car.audio_spinout = Scene.Add<AudioSource>("spinout", car.transform).transform;
-		car.audio_hangtime = Scene.Add<AudioSource>("hangtime", car.transform).transform;
-		car.audio_brakes = Scene.Add<AudioSource>("brakes", car.transform).transform;
-		car.bump = Scene.Add<AudioSource>("bump", car.transform).transform;
-		car.audioBonus = Scene.Add<AudioSource>("bonus", car.transform).transform;
+		car.exhaust_l = Scene.Add<ParticleEmitter>("exhaust_l", body.transform);
+		car.exhaust_r = Scene.Add<ParticleEmitter>("exhaust_r", body.transform);
+		car.teleport_particle = car.pink_particles = car.green_particles = car.yellow_particles = car.blue_particles = car.red_particles = Scene.Add<ParticleEmitter>("particles");
+		car.audio_engine = Scene.Add<AudioSource>("engine", body.transform).transform;
+		car.audio_spinout = Scene.Add<AudioSource>("spinout", body.transform).transform;
+		car.audio_hangtime = Scene.Add<AudioSource>("hangtime", body.transform).transform;
+		car.audio_brakes = Scene.Add<AudioSource>("brakes", body.transform).transform;
+		car.bump = Scene.Add<AudioSource>("bump", body.transform).transform;
+		car.audioBonus = Scene.Add<AudioSource>("bonus", body.transform).transform;
 		car.hangTime = new AudioClip { length = 1 };
 		car.hangTimeA = new AudioClip { length = 1 };
 		car.hangTimeI = new AudioClip { length = 1 };
-		car.camPOV = Scene.Add<Camera>("pov", car.transform);
-		car.wheelFL = Wheel(car, -0.5f, 0.8f);
-		car.wheelFR = Wheel(car, 0.5f, 0.8f);
-		car.wheelBL = Wheel(car, -0.5f, -0.8f);
-		car.wheelBR = Wheel(car, 0.5f, -0.8f);
-		return car;
+		car.camPOV = Scene.Add<Camera>("pov", body.transform);
+		return body;
 	}
 
-	static Transform Wheel(Car car, float x, float z)
+	static Transform Wheel<T>(Component car, float x, float z) where T : Component, new()
 	{
-		Wheel wheel = Scene.Add<Wheel>("wheel", car.transform);
-		wheel.transform.localPosition = new Vector3(x, -0.1f, z);
-		new GameObject("Graphic").transform.parent = wheel.transform;
+		T body = Scene.Add<T>("wheel", car.transform);
+		body.transform.localPosition = new Vector3(x, -0.1f, z);
+		new GameObject("Graphic").transform.parent = body.transform;
+		dynamic wheel = body;
 		wheel.wheelRadius = 0.4f;
 		wheel.suspensionRange = 0.2f;
-		wheel.suspensionForce = 10;
-		wheel.suspensionDamp = 3;
-		wheel.forwardFriction = wheel.sidewaysFriction = 4;
-		wheel.forwardSlipFriction = wheel.sidewaysSlipFriction = 2;
-		wheel.forwardSlipForce = wheel.sidewaysSlipForce = 20;
-		wheel.forwardSlipVelocity = wheel.sidewaysSlipVelocity = 5;
-		wheel.sidewaysDamp = 1;
-		return wheel.transform;
+		wheel.suspensionForce = 10f;
+		wheel.suspensionDamp = 3f;
+		wheel.forwardFriction = wheel.sidewaysFriction = 4f;
+		wheel.forwardSlipFriction = wheel.sidewaysSlipFriction = 2f;
+		wheel.forwardSlipForce = wheel.sidewaysSlipForce = 20f;
+		wheel.forwardSlipVelocity = wheel.sidewaysSlipVelocity = 5f;
+		wheel.sidewaysDamp = 1f;
+		return body.transform;
 	}
 }

@@ -66,21 +66,17 @@ public class ScoreTests : IClassFixture<ScoreServerFixture>
 	[Fact]
 	public void Job17_HighScores()
 	{
-		TextWriter stdout = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
 		score_manager manager = Scores("ace", ":Zed:99999:7|:Zoe:9000:8|");
 		GameManager.gameMode = "timed";
 		GameManager.last_name = "Zed";
-		Engine.Run(25);
-		Console.SetOut(stdout);
+		string log = Scene.Output(() => Engine.Run(25));
 		string[] rows = manager.HighScores.guiText.text.Split('\n');
 		Assert.Equal(11, rows.Length);
 		Assert.StartsWith("Zed99999", rows[1]);
 		Assert.StartsWith("Zoe9000", rows[2]);
 		Assert.All(rows.Skip(3), row => Assert.StartsWith("-0", row));
 		// Ranks of the player's own rows in the mode's whole table; padding rows rank 0.
-		Assert.Contains("10<color=#FFFFFF>1</color><color=#FFFFFF>5</color>00000000", log.ToString());
+		Assert.Contains("10<color=#FFFFFF>1</color><color=#FFFFFF>5</color>00000000", log);
 		Assert.EndsWith("10<color=#FFFFFF>99999</color><color=#FFFFFF>9000</color>00000000", manager.Ranks.guiText.text);
 		Assert.Equal("Zed", manager.lastscore.guiText.text);
 		Assert.Equal(Color.red, manager.lastscore.renderer.material.color);
