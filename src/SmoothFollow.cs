@@ -71,8 +71,9 @@ public class SmoothFollow : MonoBehaviour {
 		{
 			height = Mathf.Lerp(height, 1.4f, Time.deltaTime * 3);
 		}
-		// Yaw follows the direction of travel, plus up to 25 degrees from steering input.
-		wantedRotationAngle = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;
+		// Yaw follows the direction of travel, or the target's heading while it stands still, plus up
+		// to 25 degrees from steering input.
+		wantedRotationAngle = target.rigidbody.velocity.sqrMagnitude > 0 ? Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y : target.eulerAngles.y;
 		wantedRotationAngle += Input.GetAxisRaw("Horizontal") * turnFromInput;
 		wantedHeight = target.position.y + height;
 		currentRotationAngle = transform.eulerAngles.y;

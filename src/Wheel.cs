@@ -8,7 +8,7 @@ using UnityEngine;
 [Serializable]
 public class Wheel : MonoBehaviour {
 	/// <summary>
-	/// Shared by all wheels, so it holds whichever wheel ran last this frame.
+	/// Shared by all wheels, so it holds whichever wheel ran last this physics step.
 	/// </summary>
 	public static bool wheeloff = false;
 	
@@ -112,7 +112,7 @@ public class Wheel : MonoBehaviour {
 		InitializeFields();
 	}
 	
-	public void  Update ()
+	public void  FixedUpdate ()
 	{
 		Vector3 down;
 		float dampArm;
@@ -215,7 +215,7 @@ public class Wheel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Caches the root rigidbody, the Graphic child and the circumference that Update needs.
+	/// Caches the root rigidbody, the Graphic child and the circumference that FixedUpdate needs.
 	/// </summary>
 	public void  Main ()
 	{

@@ -43,10 +43,9 @@ public class WheelTrike : MonoBehaviour {
 	public bool skidbrake = false;
 	
 	/// <summary>
-	/// Runs once per rendered frame but integrates with Time.fixedDeltaTime, so force and wheel
-	/// spin scale with frame rate rather than physics steps.
+	/// Runs once per physics step, which Time.fixedDeltaTime measures.
 	/// </summary>
-	public void Update() {
+	public void FixedUpdate() {
 		Vector3 down = transform.TransformDirection (Vector3.down);
 		// The ray reaches suspensionRange plus wheelRadius below the wheel, and hits on the
 		// vehicle's own hierarchy are ignored.
@@ -145,7 +144,7 @@ public class WheelTrike : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fields set here are used by Update, so this must run before the first Update.
+	/// Fields set here are used by FixedUpdate, so this must run before the first FixedUpdate.
 	/// </summary>
 	public void Main () {
 

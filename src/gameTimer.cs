@@ -88,8 +88,8 @@ public class gameTimer : MonoBehaviour {
 			{
 				GameManager.gameTimer -= Time.deltaTime;
 				
-				// The window is 0.4 seconds wide, so the warning may start on several frames.
-				if (GameManager.gameTimer < 10.20f && GameManager.gameTimer > 9.8f ) {
+				// The warning starts once, in the frame that the clock passes ten seconds.
+				if (GameManager.gameTimer <= 10f && GameManager.gameTimer + Time.deltaTime > 10f ) {
 					StartCoroutine(playSound(a10sec));
 				}
 				

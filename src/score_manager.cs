@@ -56,7 +56,7 @@ public class score_manager : MonoBehaviour
 	public virtual IEnumerator PostScores()
 	{
 		Debug.Log("Posting Scores");
-		string post_url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/register_score_10.asp?hs=", linked_high_scores_ls.high_scores), "&u="), WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), GameManager.filterGS), "&sequence="), GameManager.sequence);
+		string post_url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/register_score_10.asp?hs=", WWW.EscapeURL(linked_high_scores_ls.high_scores)), "&u="), WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), GameManager.filterGS), "&sequence="), GameManager.sequence);
 		Debug.Log(post_url);
 		WWW www = new WWW(post_url);
 		yield return www;
@@ -79,7 +79,9 @@ public class score_manager : MonoBehaviour
 		System.Int32[] scores_id = new System.Int32[10];
 		int i = 0;
 		string exportdata = "";
-		while (i < 10)
+		// A board may hold fewer than ten rows, and the reply ends with an empty piece; reading stops at the
+		// first piece that is not a whole row.
+		while (i < 10 && i < tmparray.Length && tmparray[i].Split(char.Parse(":")).Length > 2)
 		{
 			tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
 			scores_name[i] = tmparray1[0];
@@ -121,7 +123,7 @@ public class score_manager : MonoBehaviour
 				else
 				{
 					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", scores_name[i]));
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores[i]), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_grabs", 0)), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_spins", 0)));
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores[i]), PlayerPrefs.GetInt("all_clean_grabs", 0)), PlayerPrefs.GetInt("all_clean_spins", 0)));
 					tempString2 = RuntimeServices.op_Addition(tempString2, " ");
 				}
 
@@ -165,7 +167,7 @@ public class score_manager : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition("XX ", www.text));
 		if (GameManager.filterHS != 0)
 		{
-			url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_allscore_10.asp?u=", PlayerPrefs.GetString("userid")), "&gm="), linked_high_scores_ls.gameMode), "&hs="), www.text), "&s=");
+			url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_allscore_10.asp?u=", WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), linked_high_scores_ls.gameMode), "&hs="), WWW.EscapeURL(www.text)), "&s=");
 			Debug.Log(url);
 			www = new WWW(url);
 			yield return www;
@@ -174,19 +176,21 @@ public class score_manager : MonoBehaviour
 			string[] tmparray1 = null;
 			System.Int32[] ranks = new System.Int32[10];
 			int i = 0;
-			while (i < 10)
+			// The player's rows take the place of the fixed numbers, one a line, as many as the reply holds.
+			tempString = tempString2 = "";
+			while (i < 10 && i < tmparray.Length && tmparray[i].Split(char.Parse(":")).Length > 3)
 			{
 				tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
 				ranks[i] = int.Parse(tmparray1[0]);
 				if (PlayerPrefs.GetString("userid") == tmparray1[1])
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", ranks[i]), "</color>"), ""));
-					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", tmparray1[3]), "</color>"), ""));
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", ranks[i]), "</color>"), "\n"));
+					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", tmparray1[3]), "</color>"), "\n"));
 				}
 				else
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", ranks[i]));
-					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition("", tmparray1[3]));
+					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(ranks[i], "\n"));
+					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(tmparray1[3], "\n"));
 				}
 
 				i++;

@@ -44,10 +44,9 @@ app.MapGet("/{**path}", (string path, HttpRequest req) =>
 			case "get_score_10.asp":
 				string userId = q["userid"].ToString();
 				var mine = Best(gm).Where(e => userId == "" || e.User == userId).Take(10).ToList();
+				// Only the rows held: a new board has fewer than ten.
 				foreach (var e in mine)
 					sb.Append($"{e.Name}:{e.Score}:{e.Id}|");
-				for (var i = mine.Count; i < 10; i++)
-					sb.Append("-:0:0|");
 				return Results.Text(sb.ToString(), "text/plain");
 			case "get_allscore_10.asp":
 				// One row for each posted row, in its order: its rank in the mode's whole table and its owner.

@@ -24,7 +24,7 @@ public class RaceTests
 	[Fact]
 	public void Job10_RaceClock()
 	{
-		gameTimer t = Clock("timed", 10.1f);
+		gameTimer t = Clock("timed", 10.01f);
 		t.a10sec = new AudioClip();
 		foreach (string s in new[] { "3", "2", "1" })
 		{
@@ -41,7 +41,7 @@ public class RaceTests
 		Engine.Run(0.04f);
 		Assert.Equal(t.a10sec, t.audio.clip);
 		Assert.True(t.camTop.enabled && !t.camMain.enabled && !gameTimer.camPOV.enabled);
-		Engine.Run(9.1f);
+		Engine.Run(9f);
 		Assert.Equal("001.0 secs", t.timer.text);
 		Engine.Run(1.5f);
 		Assert.Equal("", Application.loadedLevelName);
@@ -378,11 +378,14 @@ public class RaceTests
 		Scene.Fresh();
 		SmoothFollow.target = Scene.Add<Rigidbody>("car").transform;
 		SmoothFollow.target.rigidbody.useGravity = false;
+		SmoothFollow.target.eulerAngles = new Vector3(0, 90, 0);
 		SmoothFollow cam = Scene.Add<SmoothFollow>("cam");
 		cam.distance = 5;
 		cam.height = 3;
 		Engine.Run(4);
-		Assert.Equal(-3.5f, cam.transform.position.z, 2);
+		// A target standing still keeps the camera behind its heading.
+		Assert.Equal(-3.5f, cam.transform.position.x, 1);
+		Assert.InRange(cam.transform.position.z, -0.5f, 0.5f);
 		Assert.Equal(1.4f, cam.transform.position.y, 2);
 		GameManager.teleporting = true;
 		Engine.Frame();

@@ -72,18 +72,20 @@ public class ScoreTests : IClassFixture<ScoreServerFixture>
 		string log = Scene.Output(() => Engine.Run(25));
 		string[] rows = manager.HighScores.guiText.text.Split('\n');
 		Assert.Equal(11, rows.Length);
-		Assert.StartsWith("Zed99999", rows[1]);
-		Assert.StartsWith("Zoe9000", rows[2]);
-		Assert.All(rows.Skip(3), row => Assert.StartsWith("-0", row));
-		// Ranks of the player's own rows in the mode's whole table; padding rows rank 0.
-		Assert.Contains("10<color=#FFFFFF>1</color><color=#FFFFFF>5</color>00000000", log);
-		Assert.EndsWith("10<color=#FFFFFF>99999</color><color=#FFFFFF>9000</color>00000000", manager.Ranks.guiText.text);
+		// Score, clean grabs and clean spins, with no colour tags on rows that are not the player's own.
+		Assert.Equal("Zed9999900", rows[1]);
+		Assert.Equal("Zoe900000", rows[2]);
+		Assert.All(rows.Skip(3), row => Assert.Equal("000", row));
+		// Ranks of the player's own rows in the mode's whole table, one a line in place of the fixed numbers.
+		Assert.Contains("\n<color=#FFFFFF>1</color>\n<color=#FFFFFF>5</color>\n\n", log);
+		Assert.Equal("<color=#FFFFFF>99999</color>\n<color=#FFFFFF>9000</color>\n", manager.Ranks.guiText.text);
 		Assert.Equal("Zed", manager.lastscore.guiText.text);
 		Assert.Equal(Color.red, manager.lastscore.renderer.material.color);
-		// Another player posting back the same list stores nothing new.
+		// Another player posting back the same list stores nothing new: a board with no rows.
 		manager = Scores("bo", linked_high_scores_ls.high_scores);
 		Engine.Run(25);
-		Assert.All(manager.HighScores.guiText.text.Split('\n').Skip(1), row => Assert.StartsWith("-0", row));
+		Assert.All(manager.HighScores.guiText.text.Split('\n').Skip(1), row => Assert.Equal("000", row));
+		Assert.Equal("", manager.Ranks.guiText.text);
 	}
 
 	[Fact]
@@ -109,7 +111,7 @@ public class ScoreTests : IClassFixture<ScoreServerFixture>
 		byGame.gameObject.SendMessage("OnMouseUp");
 		Engine.Run(0.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("filterGS"));
-		Assert.StartsWith("\n-0", manager.HighScores.guiText.text);
+		Assert.StartsWith("\n000\n", manager.HighScores.guiText.text);
 	}
 }
 
