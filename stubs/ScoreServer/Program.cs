@@ -34,7 +34,7 @@ app.MapGet("/{**path}", (string path, HttpRequest req) =>
 				var kept = 0;
 				foreach (var row in Rows(hs))
 				{
-					// A row the server holds already, or a padding row (id 0), is no new entry.
+					// A row the server holds already, or a row with no id (0), is no new entry.
 					if (row.Id == 0 || entries.Any(e => e.Id == row.Id))
 						continue;
 					entries.Add(row with { Mode = gm, User = user });
