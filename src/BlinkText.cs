@@ -15,7 +15,7 @@ public class BlinkText : MonoBehaviour
 
 	public BlinkText()
 	{
-		___initializer();
+		InitializeFields();
 	}
 
 	/// <summary>
@@ -24,14 +24,14 @@ public class BlinkText : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		return new global::CompilerGenerated.Start___generator36(this);
+		return new global::CompilerGenerated.BlinkTextStart(this);
 	}
 
 	public void Main()
 	{
 	}
 
-	internal void ___initializer()
+	internal void InitializeFields()
 	{
 		interval = 0.5f;
 	}

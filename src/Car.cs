@@ -145,7 +145,7 @@ public class Car : MonoBehaviour
 
 	public Car()
 	{
-		___initializer();
+		InitializeFields();
 	}
 
 	public void Start()
@@ -163,7 +163,7 @@ public class Car : MonoBehaviour
 
 	public virtual IEnumerator playHangtime(object clip)
 	{
-		return new global::CompilerGenerated.playHangtime___generator38(clip, this);
+		return new global::CompilerGenerated.CarPlayHangtime(clip, this);
 	}
 
 	public void FixedUpdate()
@@ -344,15 +344,15 @@ public class Car : MonoBehaviour
 						// Braking eases velocity toward zero by about 5 times deltaTime each step;
 						// the brake sound follows speed and stops below 1.
 						rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, new Vector3(0, 0, 0), Time.deltaTime * 5);
-						float num = Vector3.Distance(rigidbody.velocity, new Vector3(0, 0, 0));
-						audio_brakes.audio.volume = num;
+						float dist = Vector3.Distance(rigidbody.velocity, new Vector3(0, 0, 0));
+						audio_brakes.audio.volume = dist;
 						if (!global::GameManager.soundoff)
 						{
-							if (!audio_brakes.audio.isPlaying && num > 1)
+							if (!audio_brakes.audio.isPlaying && dist > 1)
 							{
 								audio_brakes.audio.Play();
 							}
-							if (num < 1)
+							if (dist < 1)
 							{
 								audio_brakes.audio.Stop();
 								audio_brakes.audio.volume = 0;
@@ -561,7 +561,7 @@ public class Car : MonoBehaviour
 		}
 	}
 
-	internal void ___initializer()
+	internal void InitializeFields()
 	{
 		canHT = true;
 		canHTI = true;

@@ -30,9 +30,9 @@ namespace CompilerGenerated
 	/// <summary>
 	/// BlinkText.Start: hides and shows the GUIText of textAnchor every interval seconds while the object lives.
 	/// </summary>
-	public class Start___generator36 : Generator
+	public class BlinkTextStart : Generator
 	{
-		public Start___generator36(BlinkText self)
+		public BlinkTextStart(BlinkText self)
 		{
 			body = Blink(self);
 		}
@@ -50,9 +50,9 @@ namespace CompilerGenerated
 	/// <summary>
 	/// Car.playHangtime: plays the clip once on audio_hangtime and waits for its length.
 	/// </summary>
-	public class playHangtime___generator38 : Generator
+	public class CarPlayHangtime : Generator
 	{
-		public playHangtime___generator38(object clip, Car self)
+		public CarPlayHangtime(object clip, Car self)
 		{
 			body = Play((AudioClip)clip, self);
 		}

@@ -9,8 +9,6 @@ using UnityEngine;
 public class Start_Button : MonoBehaviour {
 	public void OnMouseUp()
 	{
-		int filterglow;
-		filterglow = 3;
 		GameManager.rotScore = 0;
 		GameManager.bonScore = 0;
 		GameManager.bon100 = 0;
@@ -33,7 +31,7 @@ public class Start_Button : MonoBehaviour {
 		GameManager.superjumpEnabled = false;
 		GameManager.teleportEnabled = false;
 		// Each run starts with 3 teleports.
-		GameManager.teleports = filterglow;
+		GameManager.teleports = 3;
 		GameManager.camcolliding = 0;
 		GameManager.can_start = false;
 		// A name matching none of these keeps the previous gameMode and gameTime.
