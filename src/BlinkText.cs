@@ -24,7 +24,7 @@ public class BlinkText : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		return new global::CompilerGenerated.BlinkTextStart(this);
+		return new CompilerGenerated.BlinkTextStart(this);
 	}
 
 	public void Main()

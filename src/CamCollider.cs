@@ -11,7 +11,7 @@ public class CamCollider : MonoBehaviour
 	public void OnCollisionEnter(Collision collision)
 	{
 		// Only ever sets the shared flag to true; clearing it is left to whoever reads it.
-		global::GameManager.colliding = true;
+		GameManager.colliding = true;
 	}
 
 	public void Main()

@@ -155,7 +155,7 @@ public class Car : MonoBehaviour
 		camPOV.enabled = false;
 		// Needs a scene object named "superspinout" with a GUI element, or this line throws.
 		superspinout.guiElement.enabled = false;
-		if (global::GameManager.soundoff)
+		if (GameManager.soundoff)
 		{
 			audio_engine.audio.Stop();
 		}
@@ -163,44 +163,44 @@ public class Car : MonoBehaviour
 
 	public virtual IEnumerator playHangtime(object clip)
 	{
-		return new global::CompilerGenerated.CarPlayHangtime(clip, this);
+		return new CompilerGenerated.CarPlayHangtime(clip, this);
 	}
 
 	public void FixedUpdate()
 	{
-		if (global::GameManager.can_start)
+		if (GameManager.can_start)
 		{
 			// Reset lifts the car 0.35 units and levels its roll; it needs ground contact and is
 			// allowed at most once per second.
-			if (!global::GameManager.resetting && Input.GetButtonDown("reset") && Time.fixedTime > nextReset && !offGround)
+			if (!GameManager.resetting && Input.GetButtonDown("reset") && Time.fixedTime > nextReset && !offGround)
 			{
 				transform.position = (transform.position + new Vector3(0, 0.35f, 0));
 				transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0);
 				nextReset = Time.fixedTime + 1f;
-				global::GameManager.resetting = true;
+				GameManager.resetting = true;
 			}
-			if (!global::GameManager.mirroring && global::GameManager.mirrorEnabled && Input.GetButtonDown("mirror") && Time.fixedTime > nextMirror)
+			if (!GameManager.mirroring && GameManager.mirrorEnabled && Input.GetButtonDown("mirror") && Time.fixedTime > nextMirror)
 			{
 				// Mirror faces the car the opposite way, clearing pitch and roll, and needs the
 				// mirror pickup first.
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y + 180, 0);
 				nextMirror = Time.fixedTime + 1f;
-				global::GameManager.mirroring = true;
+				GameManager.mirroring = true;
 			}
-			if (!global::GameManager.teleporting)
+			if (!GameManager.teleporting)
 			{
 				// Each press uses up one of the teleports granted by the pickup.
-				if (Input.GetButtonDown("teleport") && global::GameManager.teleports > 0 && global::GameManager.teleportEnabled)
+				if (Input.GetButtonDown("teleport") && GameManager.teleports > 0 && GameManager.teleportEnabled)
 				{
-					global::GameManager.teleporting = true;
-					global::GameManager.teleports = (global::GameManager.teleports - 1);
+					GameManager.teleporting = true;
+					GameManager.teleports = (GameManager.teleports - 1);
 				}
 			}
 			// While the teleporting flag stays set, the car is placed at the spawn point for the
 			// current arena every step; only env_choice 1 to 4 have spots.
-			if (global::GameManager.teleporting)
+			if (GameManager.teleporting)
 			{
-				int env_choice = global::GameManager.env_choice;
+				int env_choice = GameManager.env_choice;
 				if (env_choice == 1)
 				{
 					transform.position = new Vector3(22.75653f * -1, 33.09817f, 20.30738f);
@@ -231,19 +231,19 @@ public class Car : MonoBehaviour
 			}
 			// Steering eases toward the raw axis at turnSense per second; with no input it eases
 			// back to zero at turnRestore.
-			steeringInput = Mathf.Lerp(steeringInput, Input.GetAxisRaw("Horizontal"), global::GameManager.turnSense * Time.deltaTime);
+			steeringInput = Mathf.Lerp(steeringInput, Input.GetAxisRaw("Horizontal"), GameManager.turnSense * Time.deltaTime);
 			motorInput = Input.GetAxis("Vertical");
 			if (Input.GetButton("Horizontal") || Input.GetAxisRaw("Horizontal") != 0f)
 			{
-				steeringInput = Mathf.Lerp(steeringInput, Input.GetAxisRaw("Horizontal"), global::GameManager.turnSense * Time.deltaTime);
+				steeringInput = Mathf.Lerp(steeringInput, Input.GetAxisRaw("Horizontal"), GameManager.turnSense * Time.deltaTime);
 			}
 			else
 			{
-				steeringInput = Mathf.Lerp(steeringInput, 0f, global::GameManager.turnRestore * Time.deltaTime);
+				steeringInput = Mathf.Lerp(steeringInput, 0f, GameManager.turnRestore * Time.deltaTime);
 			}
-			if (!global::GameManager.jumping && Input.GetButton("jump") && Time.fixedTime > nextJump && !offGround)
+			if (!GameManager.jumping && Input.GetButton("jump") && Time.fixedTime > nextJump && !offGround)
 			{
-				if (!global::GameManager.superjumpEnabled)
+				if (!GameManager.superjumpEnabled)
 				{
 					// The superjump pickup raises the jump force from 3000 to 7000; either is
 					// allowed once per second while grounded.
@@ -254,9 +254,9 @@ public class Car : MonoBehaviour
 					rigidbody.AddForce((Vector3.up * 7000));
 				}
 				nextJump = Time.fixedTime + 1f;
-				global::GameManager.jumping = true;
+				GameManager.jumping = true;
 			}
-			if (!global::GameManager.soundoff)
+			if (!GameManager.soundoff)
 			{
 				// motorTorque is kept at 1 or more below, so pitch stays at or above 0.2 and
 				// volume at or above 0.25.
@@ -276,7 +276,7 @@ public class Car : MonoBehaviour
 				exhaust_l.maxSize = (motorTorque / 6);
 				exhaust_r.minSize = (motorTorque / 7);
 				exhaust_r.maxSize = (motorTorque / 6);
-				if (global::GameManager.car_choice == 1)
+				if (GameManager.car_choice == 1)
 				{
 					float z = (motorTorque / 2 * -1);
 					Vector3 velocityL = exhaust_l.localVelocity;
@@ -306,7 +306,7 @@ public class Car : MonoBehaviour
 				// per jump until the car lands and the flags reset.
 				if (flyTimeI > 4 && canHTI)
 				{
-					global::GameManager.hangTimeI = global::GameManager.hangTimeI + 1;
+					GameManager.hangTimeI = GameManager.hangTimeI + 1;
 					flyTimeI = 0;
 					if (canHTI)
 					{
@@ -316,7 +316,7 @@ public class Car : MonoBehaviour
 				}
 				if (flyTimeA > 3 && canHTA)
 				{
-					global::GameManager.hangTimeA = global::GameManager.hangTimeA + 1;
+					GameManager.hangTimeA = GameManager.hangTimeA + 1;
 					flyTimeA = 0;
 					if (canHTA)
 					{
@@ -326,7 +326,7 @@ public class Car : MonoBehaviour
 				}
 				if (flyTime > 1.8f && canHT)
 				{
-					global::GameManager.hangTime = global::GameManager.hangTime + 1;
+					GameManager.hangTime = GameManager.hangTime + 1;
 					flyTime = 0;
 					if (canHT)
 					{
@@ -346,7 +346,7 @@ public class Car : MonoBehaviour
 						rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, new Vector3(0, 0, 0), Time.deltaTime * 5);
 						float dist = Vector3.Distance(rigidbody.velocity, new Vector3(0, 0, 0));
 						audio_brakes.audio.volume = dist;
-						if (!global::GameManager.soundoff)
+						if (!GameManager.soundoff)
 						{
 							if (!audio_brakes.audio.isPlaying && dist > 1)
 							{
@@ -418,7 +418,7 @@ public class Car : MonoBehaviour
 		}
 		else
 		{
-			if (offGround && !global::GameManager.soundoff)
+			if (offGround && !GameManager.soundoff)
 			{
 				bump.audio.Play();
 			}
@@ -429,7 +429,7 @@ public class Car : MonoBehaviour
 		{
 			// Above 4 rad/s of spin, each step adds about half the angular speed to rotScore; 8
 			// rad/s adds 4.
-			global::GameManager.rotScore = ((int)(global::GameManager.rotScore + Mathf.Round(rigidbody.angularVelocity.magnitude / 2)));
+			GameManager.rotScore = ((int)(GameManager.rotScore + Mathf.Round(rigidbody.angularVelocity.magnitude / 2)));
 			spinner += Time.deltaTime;
 			// A spin held longer than 0.6 seconds shows the banner and counts one super spin per
 			// landing.
@@ -439,11 +439,11 @@ public class Car : MonoBehaviour
 				superspinout.guiElement.enabled = true;
 				if (!audio_spinout.audio.isPlaying)
 				{
-					if (!global::GameManager.soundoff)
+					if (!GameManager.soundoff)
 					{
 						audio_spinout.audio.Play();
 					}
-					global::GameManager.superSpin = global::GameManager.superSpin + 1;
+					GameManager.superSpin = GameManager.superSpin + 1;
 				}
 			}
 		}
@@ -469,49 +469,49 @@ public class Car : MonoBehaviour
 			if (collision.collider.name.IndexOf("100p") > -1)
 			{
 				Instantiate(green_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 100;
-				global::GameManager.bon100 = global::GameManager.bon100 + 1;
+				GameManager.bonScore = GameManager.bonScore + 100;
+				GameManager.bon100 = GameManager.bon100 + 1;
 			}
 			else if (collision.collider.name.IndexOf("5000p") > -1)
 			{
 				Instantiate(pink_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 5000;
-				global::GameManager.bon5000 = global::GameManager.bon5000 + 1;
+				GameManager.bonScore = GameManager.bonScore + 5000;
+				GameManager.bon5000 = GameManager.bon5000 + 1;
 			}
 			else if (collision.collider.name.IndexOf("500p") > -1)
 			{
 				Instantiate(yellow_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 500;
-				global::GameManager.bon500 = global::GameManager.bon500 + 1;
+				GameManager.bonScore = GameManager.bonScore + 500;
+				GameManager.bon500 = GameManager.bon500 + 1;
 			}
 			else if (collision.collider.name.IndexOf("nitro") > -1)
 			{
 				Instantiate(blue_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 2500;
-				global::GameManager.nitroEnabled = true;
+				GameManager.bonScore = GameManager.bonScore + 2500;
+				GameManager.nitroEnabled = true;
 				// Pickups that grant power-ups also pay 2500 bonus points each.
-				global::GameManager.nitroTime = 50;
+				GameManager.nitroTime = 50;
 			}
 			else if (collision.collider.name.IndexOf("teleport") > -1)
 			{
 				Instantiate(teleport_particle, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 2500;
-				global::GameManager.teleportEnabled = true;
-				global::GameManager.teleports = 3;
+				GameManager.bonScore = GameManager.bonScore + 2500;
+				GameManager.teleportEnabled = true;
+				GameManager.teleports = 3;
 			}
 			else if (collision.collider.name.IndexOf("mirror") > -1)
 			{
 				Instantiate(red_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 2500;
-				global::GameManager.mirrorEnabled = true;
+				GameManager.bonScore = GameManager.bonScore + 2500;
+				GameManager.mirrorEnabled = true;
 			}
 			else if (collision.collider.name.IndexOf("jump") > -1)
 			{
 				Instantiate(yellow_particles, transform.position, transform.rotation);
-				global::GameManager.bonScore = global::GameManager.bonScore + 2500;
-				global::GameManager.superjumpEnabled = true;
+				GameManager.bonScore = GameManager.bonScore + 2500;
+				GameManager.superjumpEnabled = true;
 			}
-			if (!global::GameManager.soundoff)
+			if (!GameManager.soundoff)
 			{
 				audioBonus.audio.Play();
 			}
@@ -521,7 +521,7 @@ public class Car : MonoBehaviour
 		}
 		else
 		{
-			if (!global::GameManager.soundoff)
+			if (!GameManager.soundoff)
 			{
 				bump.audio.Play();
 			}
