@@ -14,13 +14,11 @@ public class AspectCorrection : MonoBehaviour
 
 	public virtual void RefreshAspect()
 	{
-		float aspect = (float)1 / Camera.main.aspect;
+		float aspect = 1f / Camera.main.aspect;
 		object scale = RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y * aspect, RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.guiElement, "texture"), "width")), RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.guiElement, "texture"), "height"));
 		var nscale = this.transform.localScale;
-		float scaleX;
-		nscale.x = scaleX = RuntimeServices.UnboxSingle(scale);
-		Vector3 newScale;
-		this.transform.localScale = newScale = nscale;
+		nscale.x = RuntimeServices.UnboxSingle(scale);
+		this.transform.localScale = nscale;
 		this.transform.position = this.transform.localPosition;
 	}
 

@@ -278,13 +278,11 @@ public class Car : MonoBehaviour
 				exhaust_r.maxSize = (motorTorque / 6);
 				if (GameManager.car_choice == 1)
 				{
-					float z = (motorTorque / 2 * -1);
 					Vector3 velocityL = exhaust_l.localVelocity;
-					velocityL.z = z;
+					velocityL.z = motorTorque / 2 * -1;
 					exhaust_l.localVelocity = velocityL;
-					float z2 = (motorTorque / 2 * -1);
 					Vector3 velocityR = exhaust_r.localVelocity;
-					velocityR.z = z2;
+					velocityR.z = motorTorque / 2 * -1;
 					exhaust_r.localVelocity = velocityR;
 				}
 			}

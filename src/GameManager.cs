@@ -189,17 +189,17 @@ public partial class GameManager : MonoBehaviour {
 	/// </summary>
 	public void  music_volume ( object v  )
 	{
-		((AudioSource)audioclip.audio).volume = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(v);
+		audioclip.audio.volume = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(v);
 	}
 	
 	public void  music_stop ()
 	{
-		((AudioSource)audioclip.audio).Stop();
+		audioclip.audio.Stop();
 	}
 	
 	public void  music_start ()
 	{
-		((AudioSource)audioclip.audio).Play();
+		audioclip.audio.Play();
 	}
 	
 	public void  Update ()
@@ -207,14 +207,14 @@ public partial class GameManager : MonoBehaviour {
 		// Toggles mute; unmuting always restores volume 0.8, not the previous level.
 		if (Input.GetButtonUp("ToggleSound"))
 		{
-			if (((AudioSource)audioclip.audio).volume > 0)
+			if (audioclip.audio.volume > 0)
 			{
-				((AudioSource)audioclip.audio).volume = 0;
+				audioclip.audio.volume = 0;
 				GameManager.soundoff = true;
 			}
 			else
 			{
-				((AudioSource)audioclip.audio).volume = 0.8f;
+				audioclip.audio.volume = 0.8f;
 				GameManager.soundoff = false;
 			}
 		}
@@ -222,6 +222,6 @@ public partial class GameManager : MonoBehaviour {
 	
 	public void  OnApplicationQuit ()
 	{
-		((AudioSource)audioclip.audio).Stop();
+		audioclip.audio.Stop();
 	}
 }

@@ -55,16 +55,16 @@ public class Scoring : MonoBehaviour {
 	public void  Update ()
 	{
 		// The active check makes each panel switch on only once, not every frame.
-		if (GameManager.teleportEnabled && !(bool)gui_teleport.active)
+		if (GameManager.teleportEnabled && !gui_teleport.active)
 		{
 			gui_teleport.SetActiveRecursively(true);
 			tports_left.text = GameManager.teleports.ToString().PadLeft(2, '0');
 		}
-		if (GameManager.mirrorEnabled && !(bool)gui_mirror.active)
+		if (GameManager.mirrorEnabled && !gui_mirror.active)
 		{
 			gui_mirror.active = true;
 		}
-		if (GameManager.superjumpEnabled && !(bool)gui_superjump.active)
+		if (GameManager.superjumpEnabled && !gui_superjump.active)
 		{
 			gui_superjump.active = true;
 		}

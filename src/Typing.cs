@@ -29,7 +29,7 @@ public class Typing : MonoBehaviour
 
 	public static void ClearTypingFocus()
 	{
-		Typing.whichField = (string)null;
+		Typing.whichField = null;
 	}
 
 	public virtual void Main()

@@ -33,20 +33,18 @@ public class score_manager : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		score_manager score_manager;
-		score_manager = ((score_manager)this);
 		yield return new WaitForSeconds(1f);
-		yield return score_manager.StartCoroutine(score_manager.PostScores());
+		yield return StartCoroutine(PostScores());
 		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
 		{
 			yield return new WaitForSeconds(Time.fixedDeltaTime);
 		}
-		yield return score_manager.StartCoroutine(score_manager.GettingScores());
+		yield return StartCoroutine(GettingScores());
 		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
 		{
 			yield return new WaitForSeconds(Time.fixedDeltaTime);
 		}
-		yield return score_manager.StartCoroutine(score_manager.GettingRanks());
+		yield return StartCoroutine(GettingRanks());
 		for (tm = 0f; tm < 10; tm += Time.fixedDeltaTime)
 		{
 			yield return new WaitForSeconds(Time.fixedDeltaTime);
@@ -70,20 +68,19 @@ public class score_manager : MonoBehaviour
 		Debug.Log(url);
 		WWW www = new WWW(url);
 		yield return www;
-		var getdata = www.text;
 		Debug.Log(RuntimeServices.op_Addition("HH ", www.text));
-		string[] tmparray = ((string[])((object)getdata.ToString().Split(char.Parse("|"))));
+		string[] tmparray = www.text.Split('|');
 		string[] tmparray1 = null;
-		System.Int32[] scores = new System.Int32[10];
-		System.String[] scores_name = new System.String[10];
-		System.Int32[] scores_id = new System.Int32[10];
+		int[] scores = new int[10];
+		string[] scores_name = new string[10];
+		int[] scores_id = new int[10];
 		int i = 0;
 		string exportdata = "";
 		// A board may hold fewer than ten rows, and the reply ends with an empty piece; reading stops at the
 		// first piece that is not a whole row.
-		while (i < 10 && i < tmparray.Length && tmparray[i].Split(char.Parse(":")).Length > 2)
+		while (i < 10 && i < tmparray.Length && tmparray[i].Split(':').Length > 2)
 		{
-			tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
+			tmparray1 = tmparray[i].Split(':');
 			scores_name[i] = tmparray1[0];
 			scores[i] = int.Parse(tmparray1[1]);
 			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, ":"), tmparray1[0]), ":");
@@ -135,8 +132,7 @@ public class score_manager : MonoBehaviour
 				tempString2 = RuntimeServices.op_Addition(tempString2, " ");
 			}
 
-			GameObject newHS;
-			newHS = (GameObject)Instantiate(HighScores.gameObject, new Vector3(HighScores.transform.position.x + (i + j + k * 2), HighScores.transform.position.y, HighScores.transform.position.z), Quaternion.identity);
+			Instantiate(HighScores.gameObject, new Vector3(HighScores.transform.position.x + (i + j + k * 2), HighScores.transform.position.y, HighScores.transform.position.z), Quaternion.identity);
 			j++;
 			k++;
 		}while (++i < 10);
@@ -172,15 +168,15 @@ public class score_manager : MonoBehaviour
 			www = new WWW(url);
 			yield return www;
 			Debug.Log(RuntimeServices.op_Addition("YY ", www.text));
-			string[] tmparray = ((string[])(www.text.ToString().Split(char.Parse("|"))));
+			string[] tmparray = www.text.Split('|');
 			string[] tmparray1 = null;
-			System.Int32[] ranks = new System.Int32[10];
+			int[] ranks = new int[10];
 			int i = 0;
 			// The player's rows take the place of the fixed numbers, one a line, as many as the reply holds.
 			tempString = tempString2 = "";
-			while (i < 10 && i < tmparray.Length && tmparray[i].Split(char.Parse(":")).Length > 3)
+			while (i < 10 && i < tmparray.Length && tmparray[i].Split(':').Length > 3)
 			{
-				tmparray1 = ((string[])(tmparray[i].ToString().Split(char.Parse(":"))));
+				tmparray1 = tmparray[i].Split(':');
 				ranks[i] = int.Parse(tmparray1[0]);
 				if (PlayerPrefs.GetString("userid") == tmparray1[1])
 				{
