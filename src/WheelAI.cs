@@ -8,6 +8,6 @@ using UnityEngine;
 public class WheelAI : MonoBehaviour {
 	public void  OnCollisionEnter ( Collision collision  )
 	{
-		Debug.Log(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "wheel hit: ", collision.collider.name), "   "), Time.time));
+		Debug.Log("wheel hit: " + collision.collider.name + "   " + Time.time);
 	}
 }

@@ -54,11 +54,11 @@ public class score_manager : MonoBehaviour
 	public virtual IEnumerator PostScores()
 	{
 		Debug.Log("Posting Scores");
-		string post_url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/register_score_10.asp?hs=", WWW.EscapeURL(linked_high_scores_ls.high_scores)), "&u="), WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), GameManager.filterGS), "&sequence="), GameManager.sequence);
+		string post_url = "http://games.example/stuntmania/register_score_10.asp?hs=" + WWW.EscapeURL(linked_high_scores_ls.high_scores) + "&u=" + WWW.EscapeURL(PlayerPrefs.GetString("userid")) + "&gm=" + GameManager.filterGS + "&sequence=" + GameManager.sequence;
 		Debug.Log(post_url);
 		WWW www = new WWW(post_url);
 		yield return www;
-		Debug.Log(RuntimeServices.op_Addition("post: ", www.text));
+		Debug.Log("post: " + www.text);
 	}
 
 	public virtual IEnumerator GettingScores()
@@ -68,7 +68,7 @@ public class score_manager : MonoBehaviour
 		Debug.Log(url);
 		WWW www = new WWW(url);
 		yield return www;
-		Debug.Log(RuntimeServices.op_Addition("HH ", www.text));
+		Debug.Log("HH " + www.text);
 		string[] tmparray = www.text.Split('|');
 		string[] tmparray1 = null;
 		int[] scores = new int[10];
@@ -83,8 +83,8 @@ public class score_manager : MonoBehaviour
 			tmparray1 = tmparray[i].Split(':');
 			scores_name[i] = tmparray1[0];
 			scores[i] = int.Parse(tmparray1[1]);
-			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, ":"), tmparray1[0]), ":");
-			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, tmparray1[1]), ":");
+			exportdata += ":" + tmparray1[0] + ":";
+			exportdata += tmparray1[1] + ":";
 			if (tmparray1[2] != null)
 			{
 				scores_id[i] = int.Parse(tmparray1[2]);
@@ -94,7 +94,7 @@ public class score_manager : MonoBehaviour
 				scores_id[i] = 0;
 			}
 
-			exportdata = RuntimeServices.op_Addition(RuntimeServices.op_Addition(exportdata, tmparray1[2]), "|");
+			exportdata += tmparray1[2] + "|";
 			i++;
 		}
 		linked_high_scores_ls.high_scores = exportdata;
@@ -106,48 +106,48 @@ public class score_manager : MonoBehaviour
 		int k = 0;
 		do
 		{
-			tempString = RuntimeServices.op_Addition(tempString, "\n");
-			tempString2 = RuntimeServices.op_Addition(tempString2, "\n");
+			tempString += "\n";
+			tempString2 += "\n";
 			if (GameManager.filterHS == 1)
 			{
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayerPrefs.GetString("userid"), ":"), scores_id[i]), ":"), PlayerPrefs.GetInt("all_clean_grabs", 0)), ":"), PlayerPrefs.GetInt("all_clean_spins", 0)));
-				if (PlayerPrefs.GetString("userid") == RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores_id[i]), ":"), PlayerPrefs.GetInt("all_clean_grabs", 0)), ":"), PlayerPrefs.GetInt("all_clean_spins", 0)))
+				Debug.Log(PlayerPrefs.GetString("userid") + ":" + scores_id[i] + ":" + PlayerPrefs.GetInt("all_clean_grabs", 0) + ":" + PlayerPrefs.GetInt("all_clean_spins", 0));
+				if (PlayerPrefs.GetString("userid") == scores_id[i] + ":" + PlayerPrefs.GetInt("all_clean_grabs", 0) + ":" + PlayerPrefs.GetInt("all_clean_spins", 0))
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", scores_name[i]));
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", scores[i]), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_grabs", 0)), "</color>"), "<color=#FFFFFF>"), PlayerPrefs.GetInt("all_clean_spins", 0)), "</color>"));
-					tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+					tempString += scores_name[i];
+					tempString += "<color=#FFFFFF>" + scores[i] + "</color>" + "<color=#FFFFFF>" + PlayerPrefs.GetInt("all_clean_grabs", 0) + "</color>" + "<color=#FFFFFF>" + PlayerPrefs.GetInt("all_clean_spins", 0) + "</color>";
+					tempString2 += " ";
 				}
 				else
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition("", scores_name[i]));
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", scores[i]), PlayerPrefs.GetInt("all_clean_grabs", 0)), PlayerPrefs.GetInt("all_clean_spins", 0)));
-					tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+					tempString += scores_name[i];
+					tempString += "" + scores[i] + PlayerPrefs.GetInt("all_clean_grabs", 0) + PlayerPrefs.GetInt("all_clean_spins", 0);
+					tempString2 += " ";
 				}
 
 			}
 			else
 			{
-				tempString = RuntimeServices.op_Addition(tempString, scores_name[i]);
-				tempString += RuntimeServices.op_Addition("", scores[i]);
-				tempString2 = RuntimeServices.op_Addition(tempString2, " ");
+				tempString += scores_name[i];
+				tempString += scores[i];
+				tempString2 += " ";
 			}
 
 			Instantiate(HighScores.gameObject, new Vector3(HighScores.transform.position.x + (i + j + k * 2), HighScores.transform.position.y, HighScores.transform.position.z), Quaternion.identity);
 			j++;
 			k++;
 		}while (++i < 10);
-		HighScores.guiText.text = RuntimeServices.op_Addition("", tempString);
+		HighScores.guiText.text = tempString;
 	}
 
 	public virtual string WhichScores()
 	{
 		if (GameManager.filterHS != 0)
 		{
-			return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_score_10.asp?gm=", GameManager.filterGS), "&userid="), WWW.EscapeURL(PlayerPrefs.GetString("userid")));
+			return "http://games.example/stuntmania/get_score_10.asp?gm=" + GameManager.filterGS + "&userid=" + WWW.EscapeURL(PlayerPrefs.GetString("userid"));
 		}
 		else
 		{
-			return RuntimeServices.op_Addition("http://games.example/stuntmania/get_score_10.asp?gm=", GameManager.filterGS);
+			return "http://games.example/stuntmania/get_score_10.asp?gm=" + GameManager.filterGS;
 		}
 	}
 
@@ -160,14 +160,14 @@ public class score_manager : MonoBehaviour
 		string tempString2 = "1\n2\n3\n4\n5\n6\n7\n8\n9\n10";
 		WWW www = new WWW(url);
 		yield return www;
-		Debug.Log(RuntimeServices.op_Addition("XX ", www.text));
+		Debug.Log("XX " + www.text);
 		if (GameManager.filterHS != 0)
 		{
-			url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://games.example/stuntmania/get_allscore_10.asp?u=", WWW.EscapeURL(PlayerPrefs.GetString("userid"))), "&gm="), linked_high_scores_ls.gameMode), "&hs="), WWW.EscapeURL(www.text)), "&s=");
+			url = "http://games.example/stuntmania/get_allscore_10.asp?u=" + WWW.EscapeURL(PlayerPrefs.GetString("userid")) + "&gm=" + linked_high_scores_ls.gameMode + "&hs=" + WWW.EscapeURL(www.text) + "&s=";
 			Debug.Log(url);
 			www = new WWW(url);
 			yield return www;
-			Debug.Log(RuntimeServices.op_Addition("YY ", www.text));
+			Debug.Log("YY " + www.text);
 			string[] tmparray = www.text.Split('|');
 			string[] tmparray1 = null;
 			int[] ranks = new int[10];
@@ -180,13 +180,13 @@ public class score_manager : MonoBehaviour
 				ranks[i] = int.Parse(tmparray1[0]);
 				if (PlayerPrefs.GetString("userid") == tmparray1[1])
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", ranks[i]), "</color>"), "\n"));
-					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=#FFFFFF>", tmparray1[3]), "</color>"), "\n"));
+					tempString += "<color=#FFFFFF>" + ranks[i] + "</color>" + "\n";
+					tempString2 += "<color=#FFFFFF>" + tmparray1[3] + "</color>" + "\n";
 				}
 				else
 				{
-					tempString = RuntimeServices.op_Addition(tempString, RuntimeServices.op_Addition(ranks[i], "\n"));
-					tempString2 = RuntimeServices.op_Addition(tempString2, RuntimeServices.op_Addition(tmparray1[3], "\n"));
+					tempString += ranks[i] + "\n";
+					tempString2 += tmparray1[3] + "\n";
 				}
 
 				i++;
@@ -195,7 +195,7 @@ public class score_manager : MonoBehaviour
 		}
 
 		Debug.Log(tempString);
-		Debug.Log(RuntimeServices.op_Addition("ZZ ", www.text));
+		Debug.Log("ZZ " + www.text);
 		Ranks.guiText.text = tempString2;
 		lastscore.renderer.material.color = new Color(1.0f, 0f, 0f, 1.0f);
 		lastscore.guiText.text = GameManager.last_name;
