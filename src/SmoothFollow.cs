@@ -81,9 +81,8 @@ public class SmoothFollow : MonoBehaviour {
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 		currentRotationAngle += Input.GetAxisRaw("camPAN") * 15;
 		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
-		// EulerAngles takes radians; 0.017453292 converts degrees, so 90 degrees becomes about
-		// 1.571.
-		currentRotation = Quaternion.EulerAngles(0, currentRotationAngle * 0.017453292f, 0);
+		// EulerAngles takes radians, so the angle in degrees is converted.
+		currentRotation = Quaternion.EulerAngles(0, currentRotationAngle * Mathf.Deg2Rad, 0);
 		wantedPosition = target.position;
 		lookTarget = wantedPosition;
 		wantedPosition.y = wantedPosition.y + targetHeight;

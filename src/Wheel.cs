@@ -221,6 +221,6 @@ public class Wheel : MonoBehaviour {
 	{
 		this.parent = transform.root.rigidbody;
 		this.graphic = transform.FindChild("Graphic");
-		this.wheelCircumference = this.wheelRadius * 3.1415927f * 2;
+		this.wheelCircumference = this.wheelRadius * Mathf.PI * 2;
 	}
 }

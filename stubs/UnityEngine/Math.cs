@@ -213,7 +213,7 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 
-		internal const float Deg2Rad = PI / 180;
+		public const float Deg2Rad = PI / 180;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 
