@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class BackToMenu : MonoBehaviour
 {
-	public BackToMenu()
-	{
-	}
-
 	/// <summary>
 	/// Clicking this object's collider returns to the scene named "_Title", which must be in the
 	/// build settings.

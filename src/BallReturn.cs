@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class BallReturn : MonoBehaviour
 {
-	public BallReturn()
-	{
-	}
-
 	public void OnTriggerEnter(Collider other)
 	{
 		// Matches any collider whose name contains "Pinball", so clones and numbered copies are

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Bump : MonoBehaviour
 {
-	public Bump()
-	{
-	}
-
 	public void OnCollisionEnter(Collision collision)
 	{
 		// Needs an AudioSource on this object; the sound restarts on every new contact.

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class CamCollider : MonoBehaviour
 {
-	public CamCollider()
-	{
-	}
-
 	public void OnCollisionEnter(Collision collision)
 	{
 		// Only ever sets the shared flag to true; clearing it is left to whoever reads it.

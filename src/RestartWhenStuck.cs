@@ -54,15 +54,10 @@ public class RestartWhenStuck : MonoBehaviour {
 	public bool  IsCarStuck ()
 	{
 		float totalWheelRPMAbs;
-		int i;
-		Component[] wheelList;
-		int wheelCount;
 		totalWheelRPMAbs = 0f;
-		i = 0;
-		wheelList = this.wheels;
-		for (wheelCount = wheelList.Length; i < wheelCount; i = checked(i + 1))
+		for (int i = 0; i < this.wheels.Length; i++)
 		{
-			totalWheelRPMAbs += Mathf.Abs(((WheelCollider)wheelList[i]).rpm);
+			totalWheelRPMAbs += Mathf.Abs(((WheelCollider)this.wheels[i]).rpm);
 		}
 		// An empty wheel list divides by zero here, giving NaN, so the check returns false.
 		totalWheelRPMAbs /= this.wheels.Length;
@@ -76,14 +71,9 @@ public class RestartWhenStuck : MonoBehaviour {
 	
 	public bool  IsAnyWheelGrounded ()
 	{
-		int i;
-		Component[] wheelList;
-		int wheelCount;
-		i = 0;
-		wheelList = this.wheels;
-		for (wheelCount = wheelList.Length; i < wheelCount; i = checked(i + 1))
+		for (int i = 0; i < this.wheels.Length; i++)
 		{
-			if (((WheelCollider)wheelList[i]).isGrounded)
+			if (((WheelCollider)this.wheels[i]).isGrounded)
 			{
 				return true;
 			}

@@ -35,11 +35,11 @@ public class opt_fps : MonoBehaviour {
 	{
 		if (guiTexture.name == "car_left")
 		{
-			GameManager.opt_fps = checked(GameManager.opt_fps - 1);
+			GameManager.opt_fps--;
 		}
 		if (guiTexture.name == "car_right")
 		{
-			GameManager.opt_fps = checked(GameManager.opt_fps + 1);
+			GameManager.opt_fps++;
 		}
 		// Wraps the two-value range, so stepping left from 0 gives 1 and right from 1 gives 0.
 		if (GameManager.opt_fps < 0)

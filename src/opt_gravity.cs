@@ -42,11 +42,11 @@ public class opt_gravity : MonoBehaviour {
 	{
 		if (guiTexture.name == "car_left")
 		{
-			GameManager.opt_gravity = checked(GameManager.opt_gravity - 1);
+			GameManager.opt_gravity--;
 		}
 		if (guiTexture.name == "car_right")
 		{
-			GameManager.opt_gravity = checked(GameManager.opt_gravity + 1);
+			GameManager.opt_gravity++;
 		}
 		// Wraps the range 1..4: left from 1 gives 4, right from 4 gives 1.
 		if (GameManager.opt_gravity < 1)

@@ -30,11 +30,11 @@ public class opt_save : MonoBehaviour {
 	{
 		if (guiTexture.name == "car_left")
 		{
-			GameManager.opt_saving = checked(GameManager.opt_saving - 1);
+			GameManager.opt_saving--;
 		}
 		if (guiTexture.name == "car_right")
 		{
-			GameManager.opt_saving = checked(GameManager.opt_saving + 1);
+			GameManager.opt_saving++;
 		}
 		// Wraps the two-value range so the arrows cycle 0 and 1.
 		if (GameManager.opt_saving < 0)

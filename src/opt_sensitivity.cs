@@ -42,11 +42,11 @@ public class opt_sensitivity : MonoBehaviour {
 	{
 		if (guiTexture.name == "car_left")
 		{
-			GameManager.opt_sensitivity = checked(GameManager.opt_sensitivity - 1);
+			GameManager.opt_sensitivity--;
 		}
 		if (guiTexture.name == "car_right")
 		{
-			GameManager.opt_sensitivity = checked(GameManager.opt_sensitivity + 1);
+			GameManager.opt_sensitivity++;
 		}
 		// Wraps the range 1..4: left from 1 gives 4, right from 4 gives 1.
 		if (GameManager.opt_sensitivity < 1)
