@@ -22,7 +22,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job10_RaceClock()
+	public void RaceClock()
 	{
 		gameTimer t = Clock("timed", 10.01f);
 		t.a10sec = new AudioClip();
@@ -68,7 +68,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job11_Driving()
+	public void Driving()
 	{
 		Scene.Fresh();
 		Car car = CarScene.Build();
@@ -121,7 +121,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job12_AirtimeAndSpins()
+	public void AirtimeAndSpins()
 	{
 		Scene.Fresh();
 		Car car = CarScene.Build();
@@ -165,7 +165,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job13_Pickups()
+	public void Pickups()
 	{
 		Scene.Fresh();
 		Car car = CarScene.Build();
@@ -234,7 +234,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job14_Trike()
+	public void Trike()
 	{
 		Scene.Fresh();
 		CarTrike trike = CarScene.Trike();
@@ -260,7 +260,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job15_HUD()
+	public void HUD()
 	{
 		Scene.Fresh();
 		GameManager.opt_fps = 1;
@@ -317,7 +317,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job16_ArenaHelpers()
+	public void ArenaHelpers()
 	{
 		Scene.Fresh();
 		Collider ball = Scene.Add<Collider>("Pinball");

@@ -64,7 +64,7 @@ public class ScoreTests : IClassFixture<ScoreServerFixture>
 	}
 
 	[Fact]
-	public void Job17_HighScores()
+	public void HighScores()
 	{
 		score_manager manager = Scores("ace", ":Zed:99999:7|:Zoe:9000:8|");
 		GameManager.gameMode = "timed";
@@ -164,7 +164,7 @@ public class RegisterTests
 	}
 
 	[Fact]
-	public void Job18_Registration()
+	public void Registration()
 	{
 		Assert.Equal("_Register", Check(""));
 		Register();
