@@ -115,12 +115,12 @@ public class Wheel : MonoBehaviour {
 	public void  FixedUpdate ()
 	{
 		Vector3 down;
-		float dampArm;
+		float compression;
 		Vector3 springForce;
 		Vector3 dampForce;
-		Vector3 pointLocalVel;
+		Vector3 hitPointVelocity;
 		Vector3 localVelDamper;
-		float localVel;
+		float speedDif;
 		float forceFric;
 		Vector3 forceForward;
 		float localVelLat;
@@ -146,20 +146,20 @@ public class Wheel : MonoBehaviour {
 				GameManager.mirroring = false;
 			}
 			Wheel.wheeloff = false;
-			pointLocalVel = this.parent.GetPointVelocity(hit.point);
-			// dampArm is the compression from 0 at full reach to 1 at contact; a hit at half the
+			hitPointVelocity = this.parent.GetPointVelocity(hit.point);
+			// The compression runs from 0 at full reach to 1 at contact; a hit at half the
 			// range gives 0.5.
-			dampArm = hit.distance / (suspensionRange + wheelRadius);
-			dampArm = dampArm * -1 + 1;
-			springForce = -down * dampArm * suspensionForce;
-			localVelDamper = transform.InverseTransformDirection(pointLocalVel);
+			compression = hit.distance / (suspensionRange + wheelRadius);
+			compression = compression * -1 + 1;
+			springForce = -down * compression * suspensionForce;
+			localVelDamper = transform.InverseTransformDirection(hitPointVelocity);
 			// Only the local y velocity is kept, so the damper acts only along the suspension.
 			localVelDamper.z = localVelDamper.x = 0;
 			dampForce = transform.TransformDirection(localVelDamper) * suspensionDamp * -1;
-			localVel = transform.InverseTransformDirection(pointLocalVel).z - speed;
+			speedDif = transform.InverseTransformDirection(hitPointVelocity).z - speed;
 			// Friction moves toward the slip value as slip grows, using slip squared.
 			forceFric = Mathf.Lerp(this.forwardFriction, this.forwardSlipFriction, this.forwardSlip * this.forwardSlip);
-			forceFric = Mathf.Lerp(forceFric, forceFric * dampArm * 1, this.compressionFrictionFactor);
+			forceFric = Mathf.Lerp(forceFric, forceFric * compression * 1, this.compressionFrictionFactor);
 			// A frictionSmoothing of 0 or below means no smoothing and also avoids dividing by
 			// zero.
 			if (this.frictionSmoothing > 0)
@@ -170,12 +170,12 @@ public class Wheel : MonoBehaviour {
 			{
 				this.usedForwardFriction = forceFric;
 			}
-			forceForward = transform.TransformDirection(new Vector3(0, 0, localVel * -1)) * this.usedForwardFriction;
+			forceForward = transform.TransformDirection(new Vector3(0, 0, speedDif * -1)) * this.usedForwardFriction;
 			// A zero forwardSlipForce or forwardSlipVelocity gives an infinite or NaN slip here.
-			this.forwardSlip = Mathf.Lerp(forceForward.magnitude / this.forwardSlipForce, localVel / this.forwardSlipVelocity, this.forwardStiffnessFactor);
-			localVelLat = transform.InverseTransformDirection(pointLocalVel).x;
+			this.forwardSlip = Mathf.Lerp(forceForward.magnitude / this.forwardSlipForce, speedDif / this.forwardSlipVelocity, this.forwardStiffnessFactor);
+			localVelLat = transform.InverseTransformDirection(hitPointVelocity).x;
 			latForceFric = Mathf.Lerp(this.sidewaysFriction, this.sidewaysSlipFriction, this.sideSlip * this.sideSlip);
-			latForceFric = Mathf.Lerp(latForceFric, latForceFric * dampArm * 1, this.compressionFrictionFactor);
+			latForceFric = Mathf.Lerp(latForceFric, latForceFric * compression * 1, this.compressionFrictionFactor);
 			if (this.frictionSmoothing > 0)
 			{
 				this.usedSideFriction = Mathf.Lerp(usedSideFriction, latForceFric, Time.fixedDeltaTime / frictionSmoothing);
@@ -186,7 +186,7 @@ public class Wheel : MonoBehaviour {
 			}
 			latForce = transform.TransformDirection(new Vector3(localVelLat * -1, 0, 0)) * this.usedSideFriction;
 			this.sideSlip = Mathf.Lerp(latForce.magnitude / this.sidewaysSlipForce, localVelLat / this.sidewaysSlipVelocity, this.sidewaysStiffnessFactor);
-			localVelDamper = transform.InverseTransformDirection(pointLocalVel);
+			localVelDamper = transform.InverseTransformDirection(hitPointVelocity);
 			// Only the local x velocity is kept, for lateral damping.
 			localVelDamper.z = localVelDamper.y = 0;
 			latDampForce = transform.TransformDirection(localVelDamper) * this.sidewaysDamp * -1;
@@ -196,11 +196,11 @@ public class Wheel : MonoBehaviour {
 			{
 				// Driven wheels send their reaction force to the motor; free wheels build up speed
 				// from the ground.
-				car.AddForceOnMotor(localVel * this.usedForwardFriction * Time.fixedDeltaTime);
+				car.AddForceOnMotor(speedDif * this.usedForwardFriction * Time.fixedDeltaTime);
 			}
 			else
 			{
-				this.speed += localVel;
+				this.speed += speedDif;
 			}
 			this.graphic.position = transform.position + down * (hit.distance - wheelRadius);
 		}
